@@ -1,0 +1,52 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Photon.Pun;
+using Photon.Realtime;
+using Photon.Chat;
+using ExitGames.Client.Photon;
+
+public class chat_n_brd : MonoBehaviour
+{
+    [SerializeField] GameObject chat_system;
+    [SerializeField] GameObject emoji_system;
+    [SerializeField] GameObject chatAnimHolder;
+    public Sprite[] emoji;
+
+    void Start()
+    {
+        chat_system.SetActive(false);
+        emoji_system.SetActive(false);
+    }
+    public void emoji_btn()
+    {
+        emoji_system.SetActive(true);
+    }
+    public void chat_btn()
+    {
+        chat_system.SetActive(true);
+    }
+    public void cross()
+    {
+        chat_system.SetActive(false);
+        emoji_system.SetActive(false);
+    }
+
+    /// <summary>
+    /// num must index the emoji array; the holder is shown and then hidden 2 seconds later.
+    /// </summary>
+    public void chatAnim(int num)
+    {
+        chatAnimHolder.GetComponent<Image>().sprite = emoji[num];
+        chatAnimHolder.SetActive(true);
+        // Every call starts its own timer, so an earlier timer can hide a later emoji early.
+        StartCoroutine(wait());
+    }
+
+    IEnumerator wait()
+    {
+        yield return new WaitForSeconds(2f);
+        chatAnimHolder.SetActive(false);
+    }
+}

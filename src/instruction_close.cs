@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class instruction_close : MonoBehaviour
+{
+   
+    public void button()
+    {
+        SceneManager.LoadScene("first_page");
+    }
+}
