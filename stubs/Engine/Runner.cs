@@ -21,6 +21,7 @@ namespace EngineHost
         public static readonly List<string> Reports = new List<string>();
         public static readonly List<string> Errors = new List<string>();
         public static string CurrentScene = "";
+        public static int SceneFrame;
         public static string PrefsFile;
 
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -307,6 +308,7 @@ namespace EngineHost
             foreach (GameObject go in objects.Where(o => !o.keep && o.transform.parent == null).ToList()) DestroyNow(go);
             List<SceneList.Entry> entries = SceneList.Get(name);
             CurrentScene = name;
+            SceneFrame = frame;
             building = true;
             var made = new List<KeyValuePair<GameObject, SceneList.Entry>>();
             var stack = new List<GameObject>();
@@ -339,6 +341,7 @@ namespace EngineHost
                     if (f.IsInitOnly || f.IsNotSerialized) continue;
                     Type ft = f.FieldType;
                     object cur = f.GetValue(b);
+                    if (entry.Refs.TryGetValue(f.Name, out string target)) { f.SetValue(b, Resolve(ft, target, false)); continue; }
                     if (ft == typeof(string)) { if (cur == null) f.SetValue(b, ""); continue; }
                     if (ft.IsArray)
                     {
@@ -446,6 +449,7 @@ namespace EngineHost
             public bool Inactive;
             public List<string> Scripts = new List<string>();
             public Dictionary<string, int> Arrays = new Dictionary<string, int>();
+            public Dictionary<string, string> Refs = new Dictionary<string, string>();
         }
 
         static readonly Dictionary<string, List<Entry>> scenes = new Dictionary<string, List<Entry>>();
@@ -478,7 +482,8 @@ namespace EngineHost
                     foreach (string word in line.Substring(colon + 1).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         int eq = word.IndexOf('=');
-                        if (eq > 0) e.Arrays[word.Substring(0, eq)] = int.Parse(word.Substring(eq + 1));
+                        if (eq > 0 && word[eq + 1] == '@') e.Refs[word.Substring(0, eq)] = word.Substring(eq + 2);
+                        else if (eq > 0) e.Arrays[word.Substring(0, eq)] = int.Parse(word.Substring(eq + 1));
                         else e.Scripts.Add(word);
                     }
                 current.Add(e);
