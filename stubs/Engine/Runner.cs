@@ -338,7 +338,7 @@ namespace EngineHost
                 foreach (FieldInfo f in t.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
                     Type ft = f.FieldType;
                     object cur = f.GetValue(b);
                     if (entry.Refs.TryGetValue(f.Name, out string target)) { f.SetValue(b, Resolve(ft, target, false)); continue; }
