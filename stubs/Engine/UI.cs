@@ -13,7 +13,8 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string value = "";
+        public string text { get { return value; } set { this.value = value ?? ""; } }
         public int fontSize = 14;
     }
 
@@ -48,7 +49,8 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text = "";
+        string value = "";
+        public string text { get { return value; } set { this.value = value ?? ""; } }
         public int characterLimit;
         public bool readOnly;
         public bool isFocused { get { return false; } }
