@@ -29,6 +29,8 @@ namespace LudoPlayer
                     GameObject field = Find(words[1]);
                     if (field == null) return "no object " + words[1];
                     field.GetComponent<InputField>().text = words.Length > 2 ? words[2] : "";
+                    // the field's shown text: a row button reads its row number from it (code_txt)
+                    foreach (Text shown in field.GetComponents<Text>()) shown.text = field.GetComponent<InputField>().text;
                     return "";
                 case "click":
                     if (words.Length < 3) return "usage: click OBJECT METHOD";
