@@ -1,0 +1,204 @@
+using System.Collections.Generic;
+using EngineHost;
+using LudoServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>J18-J22: the tournament list, details and joining, the joined list, a tournament match, the scores.</summary>
+public class TournamentTests
+{
+    // a fresh player (mobile 93000000xx) with these coins, logged in: home prize_open
+    static string LogIn(string mobile, int special, int win = 0)
+    {
+        string id = "USER" + mobile;
+        Game.Server.Store.Players[id] = new Player
+        {
+            Id = id, Name = "Player " + mobile, Phone = mobile, Email = "", ReferCode = "RF" + mobile,
+            Password = "1234", Special = special, Win = win
+        };
+        Game.Start();
+        Game.UntilScene("login");
+        Game.Run("type mobile " + mobile);
+        Game.Run("type password 1234");
+        Game.Run("click login loginadd");
+        Game.UntilScene("prize_open");
+        return id;
+    }
+
+    // home -> tournament -> active list (row 0 Daily Duel T1, row 1 Weekend Four T2)
+    static void OpenActive()
+    {
+        Game.Run("click play_mode tournament");
+        Game.UntilScene("tournament");
+        Game.Run("click tournament_page active_tournament");
+        Game.UntilScene("active_tournament");
+        Game.Until(() => Shown("_child3") != "");
+    }
+
+    static void JoinRow(int row)
+    {
+        Game.Run("type code_txt " + row);
+        Game.Run("click act_join join_open");
+        Game.Until(() => Game.Active("join_pop") || Game.Active("pop"));
+    }
+
+    [Fact]
+    public void J18_ActiveListShowsTheUnfinishedTournaments()
+    {
+        LogIn("9300000001", 0);
+        OpenActive();
+        // the row itself is row 0, its copies rows 1.. (children 3 name, 7 entry coin)
+        var rows = new List<string>();
+        foreach (GameObject go in Runner.AllObjects())
+            if (go.name.StartsWith("prefabButton")) rows.Add(Text(go, 3) + " " + Text(go, 7));
+        Assert.Equal(new[] { "Daily Duel Entry Coin : 50", "Weekend Four Entry Coin : 100" }, rows.ToArray());
+    }
+
+    [Fact]
+    public void J18_NoActiveTournamentSaysSo()
+    {
+        List<Tournament> all = Game.Server.Store.Tournaments;
+        Game.Server.Store.Tournaments = new List<Tournament>();
+        try
+        {
+            LogIn("9300000002", 0);
+            Game.Run("click play_mode tournament");
+            Game.UntilScene("tournament");
+            Game.Run("click tournament_page active_tournament");
+            Game.Until(() => Game.Active("pop"));
+            Assert.Equal("NO Active Tournament", Game.Text("pop_text"));
+        }
+        finally { Game.Server.Store.Tournaments = all; }
+    }
+
+    [Fact]
+    public void J19_DetailsThenJoinTakesTheCoinsOnceThenSaysAlreadyJoined()
+    {
+        string id = LogIn("9300000003", 120, 30);
+        OpenActive();
+        Game.Run("type code_txt 1");
+        Game.Run("click act_btn view_more_open");
+        Game.Until(() => Shown("t_name") != "");
+        Assert.Equal("Weekend Four", Game.Text("t_name"));
+        Assert.Equal("100", Game.Text("entry_fee"));
+        Assert.Equal("2", Game.Text("no_of_match"));
+
+        Game.Run("click view_more view_more_back");
+        Game.UntilScene("active_tournament");
+        Game.Until(() => Shown("_child3") != "");
+        JoinRow(1);
+        Assert.Equal("WANT TO JOIN WITH 100 Coin", Game.Text("pop_txt"));
+        Game.Run("click act_join joined");
+        Game.Until(() => Game.Active("pop"));
+        Assert.Equal("Successfully joined", Game.Text("pop_text"));
+        Assert.NotNull(Game.Server.Store.EntryOf(id, "T2"));
+        Assert.Equal(20, Game.Server.Store.ById(id).Special);
+        Assert.Equal(20, player_data.player_special_coin);
+
+        Game.Run("click act_join cross_pop");
+        JoinRow(1);
+        Assert.Equal("You Already Joined this Tournament", Game.Text("pop_text"));
+    }
+
+    [Fact]
+    public void J19_NotEnoughCoinsOffersToBuy()
+    {
+        LogIn("9300000004", 40);
+        OpenActive();
+        JoinRow(0);
+        Assert.Equal("You don't have Enough Coin", Game.Text("pop_txt"));
+        Assert.True(Game.Active("buy"));
+        Assert.False(Game.Active("join"));
+        Game.Run("click act_join buy_coin");
+        Game.UntilScene("pkt");
+    }
+
+    // joins Daily Duel (T1, 3 matches) and opens it from the joined list
+    static string JoinDailyDuelAndOpenIt(string mobile)
+    {
+        string id = LogIn(mobile, 50);
+        OpenActive();
+        JoinRow(0);
+        Game.Run("click act_join joined");
+        Game.Until(() => Game.Active("pop"));
+        Game.Run("click btn_tournament back");
+        Game.UntilScene("tournament");
+        Game.Run("click tournament_page joined_tournament");
+        Game.UntilScene("joined_tournament");
+        Game.Until(() => Shown("_child2") == "Daily Duel");
+        Game.Run("type code_txt 0");
+        Game.Run("click play_now view_more_open");
+        Game.UntilScene("tournament_match");
+        Game.Until(() => Shown("total") != "");
+        return id;
+    }
+
+    [Fact]
+    public void J20_JoinedTournamentIsListedAndOpensItsMatches()
+    {
+        JoinDailyDuelAndOpenIt("9300000005");
+        Assert.Equal("tournament", player_status.game_play_type);
+        Assert.Equal(2, player_status.num_of_player);
+        Assert.Equal("Tournament Score: 0", Game.Text("total"));
+        Assert.True(Game.Active("p8"));   // 3 matches left
+    }
+
+    [Fact]
+    public void J21_PlayedMatchStoresItsScoreAndCountsAsPlayed()
+    {
+        string id = JoinDailyDuelAndOpenIt("9300000006");
+        Game.Run("click match_script play_now1");
+        Game.UntilScene("tournament color");
+        Game.Run("click free_chose_color chose_color 4");
+        Game.UntilScene("game_play");
+        Game.Until(() => Shown("pt4") == "You");
+        // the player leaves the match: game_play_mode stores this match's score (0 so far) and its number
+        Game.Run("click game_play_mode beck");
+        Game.Run("click game_play_mode yes");
+        Game.UntilScene("tournament");
+        Entry e = Game.Server.Store.EntryOf(id, "T1");
+        Assert.Equal(0, e.MatchScores[1]);
+        Game.Run("click tournament_page joined_tournament");
+        Game.UntilScene("joined_tournament");
+        Game.Until(() => Shown("_child2") == "Daily Duel");
+        Game.Run("type code_txt 0");
+        Game.Run("click play_now view_more_open");
+        Game.Until(() => Shown("s1") != "");
+        Assert.Equal("0", Game.Text("s1"));
+        Assert.True(Game.Active("p9"));   // 2 matches left
+    }
+
+    [Fact]
+    public void J22_ScoresPageRanksAllAndShowsTheOwnRank()
+    {
+        string id = LogIn("9300000007", 0);
+        Game.Server.Store.Entries[id + "|T3"] = new Entry { UserId = id, TournamentId = "T3", Name = "Player 9300000007", Score = 40 };
+        Game.Run("click menu_script1 menu_gamehistory");
+        Game.UntilScene("game_history");
+        Game.Run("click game_history_sc tournament_his");
+        Game.UntilScene("game_hist_tournament");
+        Game.Until(() => Shown("_child2") == "Past Cup");
+        Game.Run("type code_txt 0");
+        Game.Run("click score1 view_more_open");
+        Game.UntilScene("score_page");
+        Game.Until(() => Shown("_child3") != "");
+        // the own row (the prefab's children 2 rank, 3 name, 4 score), then the ranking
+        var rows = new List<string>();
+        foreach (GameObject go in Runner.AllObjects())
+            if (go.name.StartsWith("prefabButton"))
+                rows.Add(Text(go, 2) + " " + Text(go, 3) + " " + Text(go, 4));
+        Assert.Equal(new[] { "2 Player 9300000007 40", "1 Second Player 48", "2 Player 9300000007 40", "3 Demo Player 35" }, rows.ToArray());
+    }
+
+    static string Shown(string obj)
+    {
+        GameObject go = Runner.FindAny(obj);
+        return go == null ? "" : go.GetComponent<Text>().text;
+    }
+
+    static string Text(GameObject row, int child)
+    {
+        return row.transform.GetChild(child).gameObject.GetComponent<Text>().text;
+    }
+}
