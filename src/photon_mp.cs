@@ -49,6 +49,7 @@ public class photon_mp : MonoBehaviourPunCallbacks
         Debug.Log( PhotonNetwork.CountOfPlayersInRooms);
         if (join_status)
         {
+            game_controller.master = 0;
             byte EovernId = 3;
             object[] contents = new object[] { player_data.player_name };
 
