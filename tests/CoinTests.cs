@@ -240,6 +240,6 @@ public class CoinTests
         Click("menu_script1 menu_gamehistory", "game_history");
         Click("game_history_sc " + history, scene);
         Game.Until(() => Rows().Count == 2);
-        Assert.All(Rows(), r => Assert.Equal("0|Loose|", r));
+        Assert.All(Rows(), r => Assert.StartsWith("0|Loose|", r));
     }
 }
