@@ -179,8 +179,6 @@ public class play_mode : MonoBehaviour
 
         int lomonth = PlayerPrefs.GetInt("month", date.Month);
         int loyear = PlayerPrefs.GetInt("year", date.Year);
-        fresh = PlayerPrefs.GetInt("fresh", 0);
-        Debug.Log(fresh);
 
         // The nested checks move to the next unit only when the smaller one did not increase; e.g.
         // moving from the 31st to the 1st falls through to the month check.
@@ -218,5 +216,6 @@ public class play_mode : MonoBehaviour
 
         // Reads the stored count, which defaults to 2 when nothing has been stored yet.
         free_match_avl = PlayerPrefs.GetInt("matchf", 2);
+        fresh = PlayerPrefs.GetInt("fresh", 0);
     }
 }
