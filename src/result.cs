@@ -211,7 +211,7 @@ public class result : MonoBehaviour
         {
             SceneManager.LoadScene("tournament");
         }
-        if (player_status.game_play_type == "vspc")
+        if (player_status.game_play_type == "vspc" || player_status.game_play_type == "vsplayer")
         {
             SceneManager.LoadScene("prize_open");
         }
