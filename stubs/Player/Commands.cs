@@ -64,6 +64,7 @@ namespace LudoPlayer
         {
             if (c is InputField f) return "[" + f.text + "]";
             if (c is Text t) return "\"" + t.text + "\"";
+            if (c is Image i && i.sprite != null) return "image " + i.sprite.name;
             if (c is MonoBehaviour) return "<" + c.GetType().Name + ">";
             return null;
         }
