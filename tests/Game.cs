@@ -31,6 +31,25 @@ public static class Game
         Runner.LoadSceneNow(scene ?? SceneList.FirstScene);
     }
 
+    /// <summary>A fresh device, logged in through the login scene as a new player the server holds with these coins.</summary>
+    public static string LogIn(string mobile, int special, int win = 0)
+    {
+        string id = "USER" + mobile;
+        lock (Server.Store)
+            Server.Store.Players[id] = new LudoServer.Player
+            {
+                Id = id, Name = "Player " + mobile, Phone = mobile, Email = "", ReferCode = "RF" + mobile,
+                Password = "1234", Special = special, Win = win
+            };
+        Start();
+        UntilScene("login");
+        Run("type mobile " + mobile);
+        Run("type password 1234");
+        Run("click login loginadd");
+        UntilScene("prize_open");
+        return id;
+    }
+
     public static string Run(string command) { return Player.Run(command); }
 
     public static void Until(Func<bool> condition, float seconds = 30f)

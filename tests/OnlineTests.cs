@@ -61,23 +61,10 @@ public class OnlineTests
         Game.Until(() => { if (condition()) return true; Thread.Sleep(1); return false; });
     }
 
-    static string LogIn(string mobile, int special, int win)
-    {
-        string id = "USER" + mobile;
-        Game.Server.Store.Players[id] = new LudoServer.Player { Id = id, Name = "Player " + mobile, Phone = mobile, Email = "", ReferCode = "RF" + mobile, Password = "1234", Special = special, Win = win };
-        Game.Start();
-        Game.UntilScene("login");
-        Game.Run("type mobile " + mobile);
-        Game.Run("type password 1234");
-        Game.Run("click login loginadd");
-        Game.UntilScene("prize_open");
-        return id;
-    }
-
     /// <summary>The other player waits in a prize room on stake 50; this player picks a colour and is matched as the joiner.</summary>
     static Other JoinPrizeMatch(string mobile)
     {
-        LogIn(mobile, 300, 100);
+        Game.LogIn(mobile, 300, 100);
         Other other = new Other();
         other.Send(new JsonObject { ["op"] = "create", ["room"] = "prize" + mobile, ["max"] = 2, ["visible"] = true, ["props"] = new JsonObject { ["lvl"] = "i:50" } });
         other.Wait("joined");
@@ -111,7 +98,7 @@ public class OnlineTests
     [InlineData(true)]    // the room's name is taken
     public void PrizeMatchGivesAComputerOpponentWhenNoneCanBeMatched(bool nameTaken)
     {
-        LogIn("9500000012", 300, 100);
+        Game.LogIn("9500000012", 300, 100);
         Game.Run("click play_mode vsmp2");
         Game.UntilScene("prize_color");
         using (Other other = new Other())
@@ -133,7 +120,7 @@ public class OnlineTests
 
     static string CreateTable(string mobile, int special, int win)
     {
-        string id = LogIn(mobile, special, win);
+        string id = Game.LogIn(mobile, special, win);
         Game.Run("click play_mode pvt");
         Game.UntilScene("private table color choose");
         Paced(() => !Game.Active("loading"));

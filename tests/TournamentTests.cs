@@ -8,24 +8,6 @@ using Xunit;
 /// <summary>J18-J22: the tournament list, details and joining, the joined list, a tournament match, the scores.</summary>
 public class TournamentTests
 {
-    // a fresh player (mobile 93000000xx) with these coins, logged in: home prize_open
-    static string LogIn(string mobile, int special, int win = 0)
-    {
-        string id = "USER" + mobile;
-        Game.Server.Store.Players[id] = new Player
-        {
-            Id = id, Name = "Player " + mobile, Phone = mobile, Email = "", ReferCode = "RF" + mobile,
-            Password = "1234", Special = special, Win = win
-        };
-        Game.Start();
-        Game.UntilScene("login");
-        Game.Run("type mobile " + mobile);
-        Game.Run("type password 1234");
-        Game.Run("click login loginadd");
-        Game.UntilScene("prize_open");
-        return id;
-    }
-
     // home -> tournament -> active list (row 0 Daily Duel T1, row 1 Weekend Four T2)
     static void OpenActive()
     {
@@ -46,7 +28,7 @@ public class TournamentTests
     [Fact]
     public void J18_ActiveListShowsTheUnfinishedTournaments()
     {
-        LogIn("9300000001", 0);
+        Game.LogIn("9300000001", 0);
         OpenActive();
         // the row itself is row 0, its copies rows 1.. (children 3 name, 7 entry coin)
         var rows = new List<string>();
@@ -62,7 +44,7 @@ public class TournamentTests
         Game.Server.Store.Tournaments = new List<Tournament>();
         try
         {
-            LogIn("9300000002", 0);
+            Game.LogIn("9300000002", 0);
             Game.Run("click play_mode tournament");
             Game.UntilScene("tournament");
             Game.Run("click tournament_page active_tournament");
@@ -75,7 +57,7 @@ public class TournamentTests
     [Fact]
     public void J19_DetailsThenJoinTakesTheCoinsOnceThenSaysAlreadyJoined()
     {
-        string id = LogIn("9300000003", 120, 30);
+        string id = Game.LogIn("9300000003", 120, 30);
         OpenActive();
         Game.Run("type code_txt 1");
         Game.Run("click act_btn view_more_open");
@@ -104,7 +86,7 @@ public class TournamentTests
     [Fact]
     public void J19_NotEnoughCoinsOffersToBuy()
     {
-        LogIn("9300000004", 40);
+        Game.LogIn("9300000004", 40);
         OpenActive();
         JoinRow(0);
         Assert.Equal("You don't have Enough Coin", Game.Text("pop_txt"));
@@ -117,7 +99,7 @@ public class TournamentTests
     // joins Daily Duel (T1, 3 matches) and opens it from the joined list
     static string JoinDailyDuelAndOpenIt(string mobile)
     {
-        string id = LogIn(mobile, 50);
+        string id = Game.LogIn(mobile, 50);
         OpenActive();
         JoinRow(0);
         Game.Run("click act_join joined");
@@ -172,7 +154,7 @@ public class TournamentTests
     [Fact]
     public void J22_ScoresPageRanksAllAndShowsTheOwnRank()
     {
-        string id = LogIn("9300000007", 0);
+        string id = Game.LogIn("9300000007", 0);
         Game.Server.Store.Entries[id + "|T3"] = new Entry { UserId = id, TournamentId = "T3", Name = "Player 9300000007", Score = 40 };
         Game.Run("click menu_script1 menu_gamehistory");
         Game.UntilScene("game_history");
