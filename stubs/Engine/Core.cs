@@ -28,26 +28,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (!ReferenceEquals(obj, null)) Runner.DestroyLater(obj, t); }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keep = true;
-        }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Runner.Clone(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Runner.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = (T)Runner.Clone(original, null);
-            Runner.TransformOf(copy).position = position;
-            return copy;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Runner.Clone(original, parent);
-            Runner.TransformOf(copy).position = position;
-            return copy;
-        }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type)
@@ -61,18 +43,12 @@ namespace UnityEngine
             }
             return null;
         }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Runner.AllObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
-        }
     }
 
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
-        internal bool keep;
-        public string tag = "Untagged";
         public Transform transform { get; internal set; }
         public GameObject gameObject { get { return this; } }
 
@@ -121,7 +97,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
@@ -145,7 +120,6 @@ namespace UnityEngine
         GameObject owner;
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
@@ -184,8 +158,6 @@ namespace UnityEngine
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-        public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -209,20 +181,7 @@ namespace UnityEngine
             foreach (Transform t in children) if (t.name == n) return t;
             return null;
         }
-        public void SetAsLastSibling()
-        {
-            if (parentTransform == null) return;
-            parentTransform.children.Remove(this);
-            parentTransform.children.Add(this);
-        }
-        public void SetAsFirstSibling()
-        {
-            if (parentTransform == null) return;
-            parentTransform.children.Remove(this);
-            parentTransform.children.Insert(0, this);
-        }
-        public void Rotate(Vector3 euler) { eulerAngles = eulerAngles + euler; }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Rotate(float x, float y, float z) { localRotation = Quaternion.Euler(localRotation.eulerAngles + new Vector3(x, y, z)); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 
@@ -230,9 +189,6 @@ namespace UnityEngine
     {
         public enum Axis { Horizontal, Vertical }
         public Vector2 sizeDelta;
-        public Vector2 anchoredPosition;
-        public Vector2 anchorMin, anchorMax, pivot, offsetMin, offsetMax;
-        public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
             if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
@@ -244,21 +200,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Runner.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = GetType().GetMethod(methodName, Runner.AnyInstance);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-        public void StopCoroutine(Coroutine routine) { Runner.StopCoroutine(this, routine, null); }
-        public void StopCoroutine(IEnumerator routine) { Runner.StopCoroutine(this, null, routine); }
-        public void StopCoroutine(string methodName) { Runner.StopCoroutineNamed(this, methodName); }
-        public void StopAllCoroutines() { Runner.StopAllCoroutines(this); }
-        public void Invoke(string methodName, float time) { Runner.Invoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Runner.Invoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Runner.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Runner.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Runner.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -274,8 +215,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -289,12 +228,6 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
     }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get { return true; } }
@@ -302,8 +235,4 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -30,7 +30,7 @@ namespace UnityEngine
         public string error { get { return request.error; } }
         public Texture2D texture
         {
-            get { return new Texture2D(1, 1) { name = request.url }; }
+            get { return new Texture2D { name = request.url }; }
         }
     }
 }

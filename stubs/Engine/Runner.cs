@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: builds scenes from the plain-text scene list, calls the scripts'
-// Awake/OnEnable/Start/Update/OnDisable/OnDestroy, resumes coroutines and Invokes, and keeps the engine clock.
+// Awake/OnEnable/Start/Update/OnDisable/OnDestroy, resumes coroutines and keeps the engine clock.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +26,6 @@ namespace EngineHost
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<UnityEngine.Object, float>> doomed = new List<KeyValuePair<UnityEngine.Object, float>>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static string pendingScene;
@@ -35,12 +34,10 @@ namespace EngineHost
         internal static int frame;
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
-        class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
-
         public static void Reset()
         {
             foreach (GameObject go in objects.ToList()) go.destroyed = true;
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); keysDown.Clear();
+            objects.Clear(); coroutines.Clear(); doomed.Clear(); keysDown.Clear();
             Reports.Clear(); Errors.Clear();
             pendingScene = null; CurrentScene = ""; time = 0f; frame = 0;
             PlayerPrefs.Clear();
@@ -78,12 +75,6 @@ namespace EngineHost
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update");
             foreach (Coroutine co in coroutines.ToList()) if (!co.done && Ready(co)) Advance(co);
             coroutines.RemoveAll(c => c.done);
-            foreach (Invocation inv in invokes.ToList())
-            {
-                if (inv.due > time || !invokes.Contains(inv)) continue;
-                if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
-                if (inv.owner.isActiveAndEnabled) Call(inv.owner, inv.method);
-            }
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");
             foreach (var d in doomed.ToList()) if (d.Value <= time) { doomed.Remove(d); DestroyNow(d.Key); }
@@ -129,7 +120,6 @@ namespace EngineHost
 
         internal static bool IsEngineType(Type t) { return t.Assembly == typeof(Runner).Assembly; }
         internal static void Register(GameObject go) { objects.Add(go); }
-        internal static Transform TransformOf(UnityEngine.Object o) { return o is GameObject g ? g.transform : ((Component)o).transform; }
 
         internal static void ComponentAdded(Component c)
         {
@@ -266,32 +256,9 @@ namespace EngineHost
             co.done = true;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine routine, IEnumerator e)
-        {
-            foreach (Coroutine co in coroutines)
-                if (co.owner == owner && (co == routine || (e != null && co.stack.Contains(e)))) co.done = true;
-        }
-        internal static void StopCoroutineNamed(MonoBehaviour owner, string name)
-        {
-            foreach (Coroutine co in coroutines)
-                if (co.owner == owner && co.stack.Count > 0 && co.stack.Last().GetType().Name.Contains("<" + name + ">")) co.done = true;
-        }
-        internal static void StopAllCoroutines(MonoBehaviour owner)
+        static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in coroutines) if (co.owner == owner) co.done = true;
-        }
-
-        internal static void Invoke(MonoBehaviour owner, string method, float t, float repeat)
-        {
-            invokes.Add(new Invocation { owner = owner, method = method, due = time + t, repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == owner && i.method == method);
         }
 
         // ---- scenes ----
@@ -305,7 +272,7 @@ namespace EngineHost
 
         static void BuildScene(string name)
         {
-            foreach (GameObject go in objects.Where(o => !o.keep && o.transform.parent == null).ToList()) DestroyNow(go);
+            foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
             List<SceneList.Entry> entries = SceneList.Get(name);
             CurrentScene = name;
             SceneFrame = frame;
@@ -406,10 +373,9 @@ namespace EngineHost
             building = true;
             GameObject copy = new GameObject(source.name);
             copy.active = source.active;
-            copy.tag = source.tag;
             Transform st = source.transform, ct = copy.transform;
             ct.localPosition = st.localPosition; ct.localScale = st.localScale; ct.localRotation = st.localRotation;
-            if (st is RectTransform sr && ct is RectTransform cr) { cr.sizeDelta = sr.sizeDelta; cr.anchoredPosition = sr.anchoredPosition; }
+            if (st is RectTransform sr && ct is RectTransform cr) cr.sizeDelta = sr.sizeDelta;
             map[source] = copy; map[st] = ct;
             MethodInfo clone = typeof(object).GetMethod("MemberwiseClone", AnyInstance);
             foreach (Component c in source.components)

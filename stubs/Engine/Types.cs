@@ -30,7 +30,6 @@ namespace UnityEngine
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
             Vector3 d = target - current;
@@ -44,12 +43,7 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public static Vector2 one { get { return new Vector2(1, 1); } }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
     }
 
     public struct Quaternion
@@ -58,7 +52,6 @@ namespace UnityEngine
         public static Quaternion identity { get { return new Quaternion(); } }
         public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
         public static Quaternion Euler(Vector3 e) { return new Quaternion { euler = e }; }
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
     }
 
     public struct Rect
@@ -82,27 +75,6 @@ namespace UnityEngine
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
     }
 
-    public struct Color32
-    {
-        public byte r, g, b, a;
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-    }
-
-    public static class Mathf
-    {
-        public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
-        public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-        public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
-        public static float Abs(float v) { return Math.Abs(v); }
-        public static int Abs(int v) { return Math.Abs(v); }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static int RoundToInt(float v) { return (int)Math.Round(v); }
-        public static int FloorToInt(float v) { return (int)Math.Floor(v); }
-        public static float Min(float a, float b) { return Math.Min(a, b); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
-    }
-
     public static class Random
     {
         static System.Random rng = new System.Random();
@@ -110,19 +82,13 @@ namespace UnityEngine
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     public static class Time
     {
         public static float deltaTime { get { return Runner.Step; } }
-        public static float unscaledDeltaTime { get { return Runner.Step; } }
-        public static float fixedDeltaTime { get { return Runner.Step; } }
         public static float time { get { return Runner.time; } }
-        public static float timeSinceLevelLoad { get { return Runner.time; } }
-        public static float realtimeSinceStartup { get { return Runner.time; } }
         public static int frameCount { get { return Runner.frame; } }
-        public static float timeScale = 1f;
     }
 
     public enum KeyCode { None, Escape, Return, Space, Backspace }
@@ -130,18 +96,12 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) { return Runner.keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return Runner.keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static int touchCount { get { return 0; } }
     }
 
     public static class Debug
     {
         public static bool Verbose = Environment.GetEnvironmentVariable("LUDO_LOG") == "1";
         public static void Log(object message) { if (Verbose) Console.Error.WriteLine("log: " + message); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     public static class PlayerPrefs
@@ -152,10 +112,8 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out string v) && float.TryParse(v, out float f) ? f : defaultValue; }
         public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
         public static void SetInt(string key, int value) { values[key] = value.ToString(); Save(); }
-        public static void SetFloat(string key, float value) { values[key] = value.ToString(); Save(); }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); Save(); }
         public static void DeleteAll() { values.Clear(); Save(); }
@@ -181,7 +139,6 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
 
     public static class Screen
     {
@@ -190,7 +147,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1, SystemSetting = -2;
-        public static int width = 1080, height = 1920;
     }
 
     public static class Application
@@ -198,7 +154,6 @@ namespace UnityEngine
         public static int targetFrameRate;
         public static string version = "1.0";
         public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static void OpenURL(string url) { Runner.Report("OpenURL: " + url); }
         public static void Quit() { Runner.Report("Quit"); }
     }
@@ -206,9 +161,6 @@ namespace UnityEngine
     public class Texture : Object { public int width, height; }
     public class Texture2D : Texture
     {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
     }
     public class Sprite : Object
     {
@@ -221,13 +173,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public bool mute, loop, playOnAwake;
-        public float volume = 1f;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
@@ -235,19 +182,14 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public readonly List<string> triggers = new List<string>();
-        public float speed = 1f;
         public void SetTrigger(string name) { triggers.Add(name); }
         public void ResetTrigger(string name) { triggers.Remove(name); }
-        public void SetBool(string name, bool value) { }
-        public void SetInteger(string name, int value) { }
-        public void Play(string stateName) { }
     }
 
     public class Animation : Behaviour
     {
         public bool isPlaying { get; private set; }
         public bool Play() { isPlaying = true; return true; }
-        public bool Play(string name) { return Play(); }
         public void Stop() { isPlaying = false; }
     }
 
@@ -261,13 +203,6 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public int sortingOrder;
-        public bool overrideSorting;
-    }
-
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-        public bool interactable = true, blocksRaycasts = true;
     }
 
     /// <summary>Android's Java bridge: records what was asked (the share intent) instead of calling Java.</summary>

@@ -15,19 +15,12 @@ namespace UnityEngine.UI
     {
         string value = "";
         public string text { get { return value; } set { this.value = value ?? ""; } }
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
         public float fillAmount = 1f;
-        public bool preserveAspect;
-    }
-
-    public class RawImage : Graphic
-    {
-        public Texture texture;
     }
 
     public class Selectable : Behaviour
@@ -51,13 +44,6 @@ namespace UnityEngine.UI
     {
         string value = "";
         public string text { get { return value; } set { this.value = value ?? ""; } }
-        public int characterLimit;
         public bool readOnly;
-        public bool isFocused { get { return false; } }
-    }
-
-    public class Toggle : Selectable
-    {
-        public bool isOn;
     }
 }
