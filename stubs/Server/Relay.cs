@@ -61,16 +61,6 @@ namespace LudoServer
             new Thread(Accept) { IsBackground = true, Name = "relay accept" }.Start();
         }
 
-        public void Stop()
-        {
-            listener.Stop();
-            lock (gate)
-            {
-                foreach (Client c in clients.ToArray()) c.Tcp.Close();
-            }
-            Console.WriteLine("[relay] stopped");
-        }
-
         void Accept()
         {
             try

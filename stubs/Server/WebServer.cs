@@ -18,7 +18,6 @@ namespace LudoServer
         public Store Store;
 
         HttpListener listener;
-        Relay relay;
         Pages pages;
 
         public static ServerHost Start(int httpPort = 0, int relayPort = 0)
@@ -34,17 +33,11 @@ namespace LudoServer
             t.IsBackground = true;
             t.Start();
 
-            h.relay = new Relay(relayPort != 0 ? relayPort : FreePort());
-            h.relay.Start();
-            h.RelayPort = h.relay.Port;
+            Relay relay = new Relay(relayPort != 0 ? relayPort : FreePort());
+            relay.Start();
+            h.RelayPort = relay.Port;
             Console.WriteLine("[server] http://127.0.0.1:" + h.HttpPort + "/  relay 127.0.0.1:" + h.RelayPort);
             return h;
-        }
-
-        public void Stop()
-        {
-            try { listener.Close(); } catch (Exception) { }
-            relay.Stop();
         }
 
         static int FreePort()
@@ -80,11 +73,7 @@ namespace LudoServer
             if (q >= 0) ParseUrlEncoded(raw.Substring(q + 1), form);
             if (req.HasEntityBody)
             {
-                string body;
-                using (StreamReader r = new StreamReader(req.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
-                string type = req.ContentType ?? "";
-                if (type.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase)) ParseMultipart(body, type, form);
-                else ParseUrlEncoded(body, form);
+                using (StreamReader r = new StreamReader(req.InputStream, Encoding.UTF8)) ParseUrlEncoded(r.ReadToEnd(), form);
             }
 
             Console.WriteLine("[server] " + req.HttpMethod + " " + (page == "" ? "/" : page) + Brief(form));
@@ -121,26 +110,6 @@ namespace LudoServer
                 string k = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
                 string v = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
                 form[k] = v;
-            }
-        }
-
-        // multipart/form-data; boundary=... : each part "Content-Disposition: form-data; name="k"" (quotes optional), blank line, value
-        static void ParseMultipart(string body, string type, Dictionary<string, string> form)
-        {
-            int bi = type.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-            if (bi < 0) return;
-            string boundary = "--" + type.Substring(bi + 9).Trim().Trim('"');
-            foreach (string part in body.Split(new[] { boundary }, StringSplitOptions.None))
-            {
-                int split = part.IndexOf("\r\n\r\n");
-                if (split < 0) continue;
-                string head = part.Substring(0, split);
-                int ni = head.IndexOf("name=", StringComparison.OrdinalIgnoreCase);
-                if (ni < 0) continue;
-                string name = head.Substring(ni + 5).Split(';', '\r', '\n')[0].Trim().Trim('"');
-                string value = part.Substring(split + 4);
-                if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
-                form[name] = value;
             }
         }
     }
