@@ -150,7 +150,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
         public Vector3 position
         {
@@ -175,11 +174,6 @@ namespace UnityEngine
         {
             while (children.Count <= index) new GameObject(name + "_child" + children.Count).transform.SetParent(this, false);
             return children[index];
-        }
-        public Transform Find(string n)
-        {
-            foreach (Transform t in children) if (t.name == n) return t;
-            return null;
         }
         public void Rotate(float x, float y, float z) { localRotation = Quaternion.Euler(localRotation.eulerAngles + new Vector3(x, y, z)); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }

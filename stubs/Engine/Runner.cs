@@ -16,7 +16,6 @@ namespace EngineHost
         public static float Step = 0.02f;
         public static event Action OnFrame;
         public static event Action<string> Said;
-        public static event Action<string> SceneLoaded;
         public static bool Echo;
         public static readonly List<string> Reports = new List<string>();
         public static readonly List<string> Errors = new List<string>();
@@ -82,7 +81,6 @@ namespace EngineHost
             if (pendingScene != null) { string s = pendingScene; pendingScene = null; BuildScene(s); }
         }
 
-        public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
         public static void RunSeconds(float seconds)
         {
             float end = time + seconds;
@@ -295,7 +293,6 @@ namespace EngineHost
             foreach (GameObject go in objects.ToList())
                 if (go.activeInHierarchy)
                     foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) if (!b.awoken) Wake(b);
-            SceneLoaded?.Invoke(name);
             if (Echo) Console.WriteLine("scene: " + name);
         }
 
@@ -455,8 +452,6 @@ namespace EngineHost
                 current.Add(e);
             }
         }
-
-        public static bool Has(string scene) { return scenes.ContainsKey(scene); }
 
         internal static List<Entry> Get(string scene)
         {
