@@ -1,5 +1,10 @@
+using System.Collections;
+using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// Script of the colour-choice scenes ("free_color 1", "prize_color", "private table color
@@ -26,6 +31,11 @@ public class free_chose_color : MonoBehaviour
     /// Part of the stake paid with bonus coins. result gives it back as bonus coins on a win.
     /// </summary>
     public static int used_bonusCoin;
+    /// <summary>
+    /// The popup that tells a refused stake.
+    /// </summary>
+    public GameObject pop;
+    public Text pop_text;
 
     /// <summary>
     /// The colour buttons' handler. "vsmp" starts photon_mp's matchmaking (its Update then joins
@@ -61,8 +71,7 @@ public class free_chose_color : MonoBehaviour
     public void play()
     {
         seat_online();
-        pay_stake(false);
-        SceneManager.LoadScene("game_play");
+        StartCoroutine(pay_stake(false));
     }
 
     /// <summary>
@@ -72,8 +81,7 @@ public class free_chose_color : MonoBehaviour
     public void real_ass()
     {
         seat_online();
-        pay_stake(true);
-        SceneManager.LoadScene("game_play");
+        StartCoroutine(pay_stake(true));
     }
 
     /// <summary>
@@ -84,8 +92,7 @@ public class free_chose_color : MonoBehaviour
     {
         player_status.game_play_type = "vsmp";
         seat_bots();
-        pay_stake(true);
-        SceneManager.LoadScene("game_play");
+        StartCoroutine(pay_stake(true));
     }
 
     /// <summary>
@@ -139,37 +146,72 @@ public class free_chose_color : MonoBehaviour
 
     /// <summary>
     /// Takes the stake (player_status.coin) when the match starts: bonus coins first when allowed,
-    /// then special coins, then win coins, as act_join does for a tournament entry. result adds the
-    /// prize to these values and uploads them with update_coin2.php.
+    /// then special coins, then win coins. As act_join does for a tournament entry, the lowered
+    /// coins go to the server first (update_coin2.php, with result.update_coin's fields and token);
+    /// the device's coins change and game_play loads only once the server has taken them. result
+    /// adds the prize to these values and uploads them the same way.
     /// </summary>
-    void pay_stake(bool bonus)
+    IEnumerator pay_stake(bool bonus)
     {
         int stake = player_status.coin;
-        used_bonusCoin = 0;
-        if (bonus && player_data.player_bonus_coin > 0)
+        int used = 0;
+        int bonus_coin = player_data.player_bonus_coin;
+        int special_coin = player_data.player_special_coin;
+        int win_coin = player_data.player_win_coin;
+        if (bonus && bonus_coin > 0)
         {
-            if (player_data.player_bonus_coin >= stake)
+            if (bonus_coin >= stake)
             {
-                used_bonusCoin = stake;
+                used = stake;
             }
             else
             {
-                used_bonusCoin = player_data.player_bonus_coin;
+                used = bonus_coin;
             }
-            player_data.player_bonus_coin = player_data.player_bonus_coin - used_bonusCoin;
-            stake = stake - used_bonusCoin;
+            bonus_coin = bonus_coin - used;
+            stake = stake - used;
         }
-        if (player_data.player_special_coin >= stake)
+        if (special_coin >= stake)
         {
-            player_data.player_special_coin = player_data.player_special_coin - stake;
+            special_coin = special_coin - stake;
         }
         else
         {
-            player_data.player_win_coin = player_data.player_win_coin + player_data.player_special_coin - stake;
-            player_data.player_special_coin = 0;
+            win_coin = win_coin + special_coin - stake;
+            special_coin = 0;
         }
-        PlayerPrefs.SetString("player_bonus_coin", player_data.player_bonus_coin.ToString());
-        PlayerPrefs.SetString("player_special_coin", player_data.player_special_coin.ToString());
-        PlayerPrefs.SetString("player_win_coin", player_data.player_win_coin.ToString());
+        string chksum = PlayerPrefs.GetString("mobile") + PlayerPrefs.GetString("password") + bonus_coin + special_coin + win_coin;
+        var hash = new HMACSHA256(Encoding.UTF8.GetBytes("YOUR_HMAC_KEY"))
+            .ComputeHash(Encoding.UTF8.GetBytes(chksum));
+        WWWForm form = new WWWForm();
+        form.AddField("bonus_coin", bonus_coin);
+        form.AddField("special_coin", special_coin);
+        form.AddField("win_coin", win_coin);
+        form.AddField("phone", PlayerPrefs.GetString("mobile"));
+        form.AddField("password", PlayerPrefs.GetString("password"));
+        form.AddField("token", System.Convert.ToBase64String(hash));
+        UnityWebRequest www = UnityWebRequest.Post(btn_script.base_url + "application/update_coin2.php", form);
+        yield return www.SendWebRequest();
+        if (www.isNetworkError || www.isHttpError)
+        {
+            pop.SetActive(true);
+            pop_text.text = "Check Your Internet Connection";
+        }
+        else if (www.downloadHandler.text.Split(':')[1] != "1")
+        {
+            pop.SetActive(true);
+            pop_text.text = "Failed: Try again ";
+        }
+        else
+        {
+            used_bonusCoin = used;
+            player_data.player_bonus_coin = bonus_coin;
+            player_data.player_special_coin = special_coin;
+            player_data.player_win_coin = win_coin;
+            PlayerPrefs.SetString("player_bonus_coin", bonus_coin.ToString());
+            PlayerPrefs.SetString("player_special_coin", special_coin.ToString());
+            PlayerPrefs.SetString("player_win_coin", win_coin.ToString());
+            SceneManager.LoadScene("game_play");
+        }
     }
 }

@@ -235,5 +235,6 @@ public class OnlineTests
             Paced(() => Game.Server.Store.Games.Any(g => g.UserId == "USER9500000017" && g.St == "0"));
             Assert.True(Game.Active("loose"));
         }
+        Assert.Equal(250, Game.Server.Store.Players["USER9500000017"].Special);   // the stake of 50 stays taken
     }
 }
