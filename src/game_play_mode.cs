@@ -70,7 +70,7 @@ public class game_play_mode : MonoBehaviour
     }
     public void yes()
     {
-        if (player_status.game_play_type == "vspc")
+        if (player_status.game_play_type == "vspc" || player_status.game_play_type == "vsplayer")
         {
             parent_pot.win_safe = 1;
             parent_pot.player_win = 0;

@@ -27,7 +27,7 @@ public class game_play_pop : MonoBehaviour
         {
             mode.text = "Prize";
         }
-        if (player_status.game_play_type == "vstc")
+        if (player_status.game_play_type == "tournament")
         {
             mode.text = "Tournament";
         }

@@ -344,12 +344,12 @@ public class result : MonoBehaviour
     {
         i = 0;
         loading.SetActive(true);
-        int f_score = tournament_details.score + parent_pot.score[player_status.position_of_player[1] - 1];
+        int f_score = tournament_details.score + parent_pot.pb;
         WWWForm form = new WWWForm();
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.p_id);
         form.AddField("score", f_score);
-        form.AddField("L_score", parent_pot.score[player_status.position_of_player[1] - 1]);
+        form.AddField("L_score", parent_pot.pb);
         form.AddField("match_no", tournament_details.match_no.ToString());
         UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();

@@ -47,7 +47,7 @@ public class GameTests
     }
 
     /// <summary>Plays the human seats as a person does: rolls when the seat's die is up, clicks the first marked piece.</summary>
-    static List<string> PlayHumans(float seconds)
+    internal static List<string> PlayHumans(float seconds)
     {
         var moves = new List<string>();
         bool rolled = false;
@@ -160,6 +160,12 @@ public class GameTests
         Game.UntilScene("result"); Runner.Frame();
         Assert.Equal(4, new[] { parent_pot.hr, parent_pot.hg, parent_pot.hy, parent_pot.hb }.Max());
         Assert.True(Game.Active("i4"));
+        Home("click result back");
+
+        StartGame("vsplayer", 4);   // leaving the next one: "yes" ends it, then home
+        Game.Run("click game_play_mode beck");
+        Game.Run("click game_play_mode yes");
+        Game.UntilScene("result");
         Game.Run("click result back");
         Game.UntilScene("prize_open");
     }

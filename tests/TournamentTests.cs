@@ -96,19 +96,19 @@ public class TournamentTests
         Game.UntilScene("pkt");
     }
 
-    // joins Daily Duel (T1, 3 matches) and opens it from the joined list
-    static string JoinDailyDuelAndOpenIt(string mobile)
+    // joins Daily Duel (T1, 3 matches; row 1: Weekend Four, T2, 4 players) and opens it from the joined list
+    static string JoinDailyDuelAndOpenIt(string mobile, int row = 0)
     {
-        string id = Game.LogIn(mobile, 50);
+        string id = Game.LogIn(mobile, 100);
         OpenActive();
-        JoinRow(0);
+        JoinRow(row);
         Game.Run("click act_join joined");
         Game.Until(() => Game.Active("pop"));
         Game.Run("click btn_tournament back");
         Game.UntilScene("tournament");
         Game.Run("click tournament_page joined_tournament");
         Game.UntilScene("joined_tournament");
-        Game.Until(() => Shown("_child2") == "Daily Duel");
+        Game.Until(() => Shown("_child2") == (row == 0 ? "Daily Duel" : "Weekend Four"));
         Game.Run("type code_txt 0");
         Game.Run("click play_now view_more_open");
         Game.UntilScene("tournament_match");
@@ -149,6 +149,25 @@ public class TournamentTests
         Game.Until(() => Shown("s1") != "");
         Assert.Equal("0", Game.Text("s1"));
         Assert.True(Game.Active("p9"));   // 2 matches left
+    }
+
+    [Fact]
+    public void J21_FinishedFourPlayerMatchStoresThePlayersOwnScore()
+    {
+        string id = JoinDailyDuelAndOpenIt("9300000008", 1);
+        Game.Run("click match_script play_now1");
+        Game.UntilScene("tournament color");
+        UnityEngine.Random.InitState(1);   // seed 1: yellow has the best score
+        Game.Run("click free_chose_color chose_color 4");
+        Game.UntilScene("game_play"); Runner.Frame();
+        Assert.Equal(4, player_status.num_of_player);
+        Game.Run("click game_play_pop on_pop");
+        Assert.Equal("Tournament", Game.Text("mode"));
+        GameTests.PlayHumans(4000f);
+        Game.UntilScene("result");
+        Game.Until(() => Game.Server.Store.EntryOf(id, "T2").MatchScores.ContainsKey(1));
+        Assert.True(parent_pot.score[3] > parent_pot.pb, "blue is not the best score");
+        Assert.Equal(parent_pot.pb, Game.Server.Store.EntryOf(id, "T2").MatchScores[1]);
     }
 
     [Fact]
