@@ -96,8 +96,8 @@ public class TournamentTests
         Game.UntilScene("pkt");
     }
 
-    // joins Daily Duel (T1, 3 matches; row 1: Weekend Four, T2, 4 players) and opens it from the joined list
-    static string JoinDailyDuelAndOpenIt(string mobile, int row = 0)
+    // joins the active list's row (0 Daily Duel, T1, 3 matches; 1 Weekend Four, T2, 4 players) and opens it from the joined list
+    static string JoinTournamentAndOpenIt(string mobile, int row = 0)
     {
         string id = Game.LogIn(mobile, 100);
         OpenActive();
@@ -119,7 +119,7 @@ public class TournamentTests
     [Fact]
     public void J20_JoinedTournamentIsListedAndOpensItsMatches()
     {
-        JoinDailyDuelAndOpenIt("9300000005");
+        JoinTournamentAndOpenIt("9300000005");
         Assert.Equal("tournament", player_status.game_play_type);
         Assert.Equal(2, player_status.num_of_player);
         Assert.Equal("Tournament Score: 0", Game.Text("total"));
@@ -129,7 +129,7 @@ public class TournamentTests
     [Fact]
     public void J21_PlayedMatchStoresItsScoreAndCountsAsPlayed()
     {
-        string id = JoinDailyDuelAndOpenIt("9300000006");
+        string id = JoinTournamentAndOpenIt("9300000006");
         Game.Run("click match_script play_now1");
         Game.UntilScene("tournament color");
         Game.Run("click free_chose_color chose_color 4");
@@ -154,7 +154,7 @@ public class TournamentTests
     [Fact]
     public void J21_FinishedFourPlayerMatchStoresThePlayersOwnScore()
     {
-        string id = JoinDailyDuelAndOpenIt("9300000008", 1);
+        string id = JoinTournamentAndOpenIt("9300000008", 1);
         Game.Run("click match_script play_now1");
         Game.UntilScene("tournament color");
         UnityEngine.Random.InitState(1);   // seed 1: yellow has the best score
