@@ -66,7 +66,8 @@ public class user : MonoBehaviour
         loading.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("username", nameim.text);
-        form.AddField("email", email.text);
+        string mail = email.text == "Email (None)" ? "" : email.text;   // the placeholder Start shows is no email
+        form.AddField("email", mail);
         form.AddField("phone", PlayerPrefs.GetString("mobile"));
         form.AddField("password", PlayerPrefs.GetString("password"));
         UnityWebRequest www = UnityWebRequest.Post(url, form);
@@ -94,11 +95,11 @@ public class user : MonoBehaviour
             else if (data[1] == "1")
             {
                 player_data.player_name = nameim.text;
-                player_data.email = email.text;
+                player_data.email = mail;
 
 
                 PlayerPrefs.SetString("player_name", nameim.text);
-                PlayerPrefs.SetString("email", email.text);
+                PlayerPrefs.SetString("email", mail);
 
                 SceneManager.LoadScene("prize_open");
 

@@ -161,6 +161,7 @@ public class AccountTests
     public void ProfileShowsAndSavesNameAndEmail()
     {
         Add("9100000060");
+        Game.Server.Store.Players["USER9100000060"].Email = "";
         LogIn("9100000060");
         Game.Run("click prize_script player");
         At("user");
@@ -168,6 +169,11 @@ public class AccountTests
         Game.Run("type nameim");
         Assert.Equal("All Fields are Required", Pop("click user save"));
         Game.Run("type nameim Mira");
+        Game.Run("click user save");   // no email yet: the field's "Email (None)" is not one
+        Game.UntilScene("prize_open");
+        Assert.Equal("", Game.Server.Store.Players["USER9100000060"].Email);
+        Game.Run("click prize_script player");
+        At("user");
         Game.Run("type email mira@example.com");
         Game.Run("click user save");
         Game.UntilScene("prize_open");
