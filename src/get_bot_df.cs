@@ -29,7 +29,7 @@ public class get_bot_df : MonoBehaviour
 
     IEnumerator chk()
     {
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
 
 
@@ -45,7 +45,7 @@ public class get_bot_df : MonoBehaviour
         {
             ret = www.downloadHandler.text;
             string[] texts = ret.Split('*');
-            if (texts[1] == "0")
+            if (texts.Length < 2 || texts[1] == "0")
             {
                 loading.SetActive(false);
                 player_data.df_bot = 1;
@@ -71,7 +71,7 @@ public class get_bot_df : MonoBehaviour
                 url_website = data[6];
                 if (data[5] == "1")
                 {
-                    WWW www1 = new WWW(data[4]);
+                    using WWW www1 = new WWW(data[4]);
                     yield return www1;
                     pic.SetActive(true);
                     pic.GetComponent<Image>().sprite = Sprite.Create(www1.texture, new Rect(0, 0, www1.texture.width, www1.texture.height), new Vector2(0, 0));

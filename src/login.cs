@@ -96,7 +96,7 @@ public class login : MonoBehaviour
         WWWForm form1 = new WWWForm();
         form1.AddField("phone", mobile.text); 
         form1.AddField("password", password.text);
-        UnityWebRequest www = UnityWebRequest.Post(url, form1);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form1);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

@@ -132,6 +132,8 @@ public class login_help : MonoBehaviour
                 tik[4].SetActive(false);
                 tik[5].SetActive(false);
 
+        msgg.SetActive(false); 
+
         msg.text = player_data.f4;
 
     }
@@ -217,7 +219,7 @@ public class login_help : MonoBehaviour
         }
         
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form1);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form1);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)

@@ -91,7 +91,7 @@ public class otp : MonoBehaviour
         WWWForm form1 = new WWWForm();
         form1.AddField("phone", mobile.text);
 
-        UnityWebRequest www1 = UnityWebRequest.Post(url1, form1);
+        using UnityWebRequest www1 = UnityWebRequest.Post(url1, form1);
         yield return www1.SendWebRequest();
 
         if (www1.isNetworkError || www1.isHttpError)
@@ -117,7 +117,7 @@ public class otp : MonoBehaviour
 
             else
             {
-                UnityWebRequest www = UnityWebRequest.Get(url);
+                using UnityWebRequest www = UnityWebRequest.Get(url);
                 yield return www.SendWebRequest();
 
                 if (www.isNetworkError || www.isHttpError)
@@ -191,7 +191,7 @@ public class otp : MonoBehaviour
         form1.AddField("phone", mobile.text);
         form1.AddField("password", new_password.text);
 
-        UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
+        using UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
         yield return www1.SendWebRequest();
 
         if (www1.isNetworkError || www1.isHttpError)

@@ -83,7 +83,7 @@ public class register : MonoBehaviour
         form.AddField("password",password.text);
         form.AddField("referral_id", reffer_id);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -197,7 +197,7 @@ public class register : MonoBehaviour
 
     IEnumerator chk()
     {
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
 
         yield return www.SendWebRequest();
 

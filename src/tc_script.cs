@@ -23,7 +23,7 @@ public class tc_script : MonoBehaviour
     }
     IEnumerator chk()
     {
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
 
         yield return www.SendWebRequest();
 

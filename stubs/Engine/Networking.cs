@@ -19,7 +19,7 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly Networking.UnityWebRequest request;
         public WWW(string url) { request = Networking.UnityWebRequest.Get(url); request.SendWebRequest(); }
@@ -28,6 +28,7 @@ namespace UnityEngine
         public string text { get { return request.downloadHandler.text; } }
         public byte[] bytes { get { return request.downloadHandler.data; } }
         public string error { get { return request.error; } }
+        public void Dispose() { request.Dispose(); }
         public Texture2D texture
         {
             get { return new Texture2D { name = request.url }; }
