@@ -559,18 +559,18 @@ public class parent_pot : MonoBehaviour
                         rr = 0;
                     }
 
-                    if (score[i] == pb && bb == 1)
+                    else if (score[i] == pb && bb == 1)
                     {
                         rank[i] = player_status.name1[3];
                         bb = 0;
                     }
 
-                    if (score[i]==py && yy == 1)
+                    else if (score[i]==py && yy == 1)
                     {
                         rank[i] = player_status.name1[2];
                         yy = 0;
                     }
-                    if (score[i]==pg && gg == 1)
+                    else if (score[i]==pg && gg == 1)
                     {
                         rank[i] = player_status.name1[1];
                         gg = 0;
@@ -590,18 +590,18 @@ public class parent_pot : MonoBehaviour
                         rr = 0;
                     }
 
-                    if (score[i] == pb && bb == 1)
+                    else if (score[i] == pb && bb == 1)
                     {
                         rank[i] = player_status.name1[3];
                         bb = 0;
                     }
 
-                    if (score[i]==py && yy == 1)
+                    else if (score[i]==py && yy == 1)
                     {
                         rank[i] = player_status.name1[2];
                         yy = 0;
                     }
-                    if (score[i]==pg && gg == 1)
+                    else if (score[i]==pg && gg == 1)
                     {
                         rank[i] = player_status.name1[1];
                         gg = 0;

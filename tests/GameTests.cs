@@ -11,7 +11,7 @@ public class GameTests
 {
     static readonly string[] Colour = { "", "r", "g", "y", "b" };
 
-    /// <summary>A fresh device logged in as a player the server knows; `day` 0 = it last ran on an earlier day.</summary>
+    /// <summary>A fresh device logged in as a player the server knows; `day` and `month` 0 = it last ran in an earlier month.</summary>
     static void LogIn(string mobile, bool earlierDay = false)
     {
         lock (Game.Server.Store)
@@ -21,7 +21,7 @@ public class GameTests
         free_chose_color.s_bot_status = false;   // statics as a new process has them
         free_chose_color.used_bonusCoin = 0;
         Game.UntilScene("login");
-        if (earlierDay) PlayerPrefs.SetInt("day", 0);
+        if (earlierDay) { PlayerPrefs.SetInt("day", 0); PlayerPrefs.SetInt("month", 0); }
         Game.Run("type mobile " + mobile);
         Game.Run("type password 1234");
         Game.Run("click login loginadd");
@@ -149,6 +149,18 @@ public class GameTests
         Assert.True(parent_pot.pg > 0);   // the computer seat played by itself
         Game.Until(() => { lock (Game.Server.Store) return Game.Server.Store.Players["USER9400000003"].Bonus == 10; });   // update_coin2.php: free_bonus
         lock (Game.Server.Store) Assert.Contains(Game.Server.Store.Games, g => g.UserId == "USER9400000003" && g.Players == 2 && g.St == "1");
+    }
+
+    [Fact]
+    public void FourPlayerResultRanksEveryColourWhenScoresTie()
+    {
+        LogIn("9400000020");
+        StartGame("vspc", 1);
+        parent_pot.hb = 4;   // blue is home; red, green and yellow tie on no score
+        Runner.Find<parent_pot>().clear_steps();
+        Game.UntilScene("result"); Runner.Frame();
+        string[] n = player_status.name1;
+        Assert.Equal(new[] { n[3], n[1], n[2], n[0] }, new[] { "p1", "p2", "p3", "p4" }.Select(Game.Text));
     }
 
     [Fact]
