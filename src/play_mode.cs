@@ -164,7 +164,7 @@ public class play_mode : MonoBehaviour
     /// </summary>
     public IEnumerator GetInternetTime()
     {
-        UnityWebRequest myHttpWebRequest = UnityWebRequest.Get("http://www.microsoft.com");
+        using UnityWebRequest myHttpWebRequest = UnityWebRequest.Get("http://www.microsoft.com");
         yield return myHttpWebRequest.Send();
 
         string stringDate = myHttpWebRequest.GetResponseHeader("date");
@@ -187,6 +187,8 @@ public class play_mode : MonoBehaviour
             PlayerPrefs.SetInt("fresh", 1);
             PlayerPrefs.SetInt("matchf", 2);
             PlayerPrefs.SetInt("day", date.Day);
+            PlayerPrefs.SetInt("month", date.Month);
+            PlayerPrefs.SetInt("year", date.Year);
         }
         else
         {
@@ -196,6 +198,7 @@ public class play_mode : MonoBehaviour
                 PlayerPrefs.SetInt("fresh", 1);
                 PlayerPrefs.SetInt("matchf", 2);
                 PlayerPrefs.SetInt("month", date.Month);
+                PlayerPrefs.SetInt("year", date.Year);
             }
             else
             {
