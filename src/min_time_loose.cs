@@ -17,8 +17,8 @@ public class min_time_loose : MonoBehaviour
         {
             System.DateTime oldDate = System.Convert.ToDateTime(PlayerPrefs.GetString("min_time"));
             System.DateTime newDate = System.DateTime.Now;
-            int nd = newDate.Minute * 60 + newDate.Second;
-            int od = (oldDate.Minute) * 60 + oldDate.Second;
+            long nd = newDate.Ticks / System.TimeSpan.TicksPerSecond;
+            long od = oldDate.Ticks / System.TimeSpan.TicksPerSecond;
             if (nd - od > 10)
             {
                 byte evCode = 10;//event code

@@ -226,10 +226,8 @@ public class OnlineTests
     {
         using (Other other = JoinPrizeMatch("9500000017"))
         {
-            // min_time_loose counts minutes and seconds within the hour: keep the 15 s inside one hour
-            while (DateTime.Now.Minute == 0 && DateTime.Now.Second < 16) Thread.Sleep(500);
             Game.Run("focus off");
-            UnityEngine.PlayerPrefs.SetString("min_time", DateTime.Now.AddSeconds(-15).ToString());   // 15 s away
+            UnityEngine.PlayerPrefs.SetString("min_time", DateTime.Now.AddHours(-1).ToString());   // an hour away
             Game.Run("focus on");
             Assert.Equal(new[] { "s:1" }, other.Wait("event", 10));
             Paced(() => Game.Server.Store.Games.Any(g => g.UserId == "USER9500000017" && g.St == "0"));
