@@ -127,7 +127,7 @@ public class game_play_mode : MonoBehaviour
         form.AddField("score", coi);
         form.AddField("match_no", tournament_details.match_no.ToString());
         form.AddField("L_score", parent_pot.score[player_status.position_of_player[1] - 1]);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -141,7 +141,7 @@ public class game_play_mode : MonoBehaviour
             ret = www.downloadHandler.text;
             Debug.Log(ret);
             string[] data = ret.Split(':');
-            if (data[1] == "0")
+            if (data.Length < 2 || data[1] == "0")
             {
                 loading.SetActive(false);
 
