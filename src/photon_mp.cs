@@ -21,6 +21,7 @@ public class photon_mp : MonoBehaviourPunCallbacks
     
     private bool join_status;
     free_chose_color Free_Chose_Color;
+    Coroutine waiting;
 
     /// <summary>
     /// Set from outside this class. While it is true, Update calls join_room every frame.
@@ -68,7 +69,7 @@ public class photon_mp : MonoBehaviourPunCallbacks
         else
         {
             game_controller.master = 1;
-            StartCoroutine(wait_for_other());
+            waiting = StartCoroutine(wait_for_other());
         }
     }
     public override void OnConnectedToMaster()
@@ -119,6 +120,7 @@ public class photon_mp : MonoBehaviourPunCallbacks
     //        player entered
     public override void OnPlayerEnteredRoom(Player newPlayer)
     {
+        StopCoroutine(waiting);   // an opponent came: no bot
         byte EovernId = 2;
         object[] contents = new object[] {player_data.player_name};
 
@@ -144,7 +146,7 @@ public class photon_mp : MonoBehaviourPunCallbacks
     //        wait for opponent
     IEnumerator wait_for_other()
     {
-        // The creator waits 20.15 s, then disconnects and assigns a bot.
+        // The creator waits 20.15 s for an opponent, then disconnects and assigns a bot.
         yield return new WaitForSeconds(20.15f);
         PhotonNetwork.Disconnect();
         Free_Chose_Color.bot_assign();

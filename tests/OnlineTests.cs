@@ -93,6 +93,27 @@ public class OnlineTests
         }
     }
 
+    [Fact]
+    public void PrizeMatchCreatorKeepsAnOpponentWhoComesNearTheEndOfTheWait()
+    {
+        Game.LogIn("9500000018", 300, 100);
+        Game.Run("click play_mode vsmp2");
+        Game.UntilScene("prize_color");
+        game_controller.master = 0;
+        Game.Run("click free_chose_color chose_color 4");
+        Paced(() => game_controller.master == 1);   // photon_mp created the room and waits
+        Runner.RunSeconds(17f);
+        using (Other other = new Other())
+        {
+            other.Send(new JsonObject { ["op"] = "random", ["max"] = 2, ["props"] = new JsonObject { ["lvl"] = "i:50" } });
+            other.Wait("joined");
+            other.Raise(3, "Others", "s:Rival");   // photon_mp: the joiner tells its name
+            Paced(() => Runner.CurrentScene == "game_play");
+            Runner.Frame();
+            Assert.Equal("Rival", Game.Text("pt2"));
+        }
+    }
+
     [Theory]
     [InlineData(false)]   // alone for 20 s
     [InlineData(true)]    // the room's name is taken
