@@ -250,7 +250,7 @@ public class result : MonoBehaviour
         {
             form.AddField("winner_prize", b_prize.ToString());
         }
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -286,8 +286,10 @@ public class result : MonoBehaviour
     }
     IEnumerator update_coin()
     {
+        bool again = i == 1;   // a retry from the popup: the prize is credited already
         i = 0;
-        player_data.player_win_coin = player_data.player_win_coin + prize - free_chose_color.used_bonusCoin;
+        if (!again) player_data.player_win_coin = player_data.player_win_coin + prize - free_chose_color.used_bonusCoin;
+        if (!again)
         {
             player_data.player_bonus_coin = player_data.player_bonus_coin + b_prize + free_chose_color.used_bonusCoin;
         }
@@ -305,7 +307,7 @@ public class result : MonoBehaviour
         form.AddField("phone", PlayerPrefs.GetString("mobile"));
         form.AddField("password", PlayerPrefs.GetString("password"));
         form.AddField("token", cs);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -351,7 +353,7 @@ public class result : MonoBehaviour
         form.AddField("score", f_score);
         form.AddField("L_score", parent_pot.pb);
         form.AddField("match_no", tournament_details.match_no.ToString());
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

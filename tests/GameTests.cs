@@ -202,6 +202,22 @@ public class GameTests
     }
 
     [Fact]
+    public void RefusedCoinUpdateRetriedFromThePopupPaysTheWinOnce()
+    {
+        LogIn("9400000021");
+        StartGame("vspc2", 1);
+        Game.Server.Store.Players["USER9400000021"].Password = "changed elsewhere";   // update_coin2.php refuses
+        parent_pot.hb = 4;
+        Runner.Find<parent_pot>().clear_steps();
+        Game.UntilScene("result");
+        Game.Until(() => Game.Active("pop") && Game.Text("pop_text") == "Failed: Try again ");
+        Game.Server.Store.Players["USER9400000021"].Password = "1234";
+        Game.Run("click result cross_pop");
+        Game.Until(() => !Game.Active("loading"));
+        Assert.Equal(10, Game.Server.Store.Players["USER9400000021"].Bonus);   // bot_df.php's free_bonus, once
+    }
+
+    [Fact]
     public void BackKeyTwiceAsksToExitNoClosesYesQuits()
     {
         Game.Start();
