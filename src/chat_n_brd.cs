@@ -12,6 +12,7 @@ public class chat_n_brd : MonoBehaviour
     [SerializeField] GameObject chat_system;
     [SerializeField] GameObject emoji_system;
     [SerializeField] GameObject chatAnimHolder;
+    Coroutine anim_timer;
     public Sprite[] emoji;
 
     void Start()
@@ -40,8 +41,9 @@ public class chat_n_brd : MonoBehaviour
     {
         chatAnimHolder.GetComponent<Image>().sprite = emoji[num];
         chatAnimHolder.SetActive(true);
-        // Every call starts its own timer, so an earlier timer can hide a later emoji early.
-        StartCoroutine(wait());
+        // A new emoji restarts the timer, so an earlier one cannot hide it early.
+        if (anim_timer != null) StopCoroutine(anim_timer);
+        anim_timer = StartCoroutine(wait());
     }
 
     IEnumerator wait()

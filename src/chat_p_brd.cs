@@ -12,6 +12,8 @@ public class chat_p_brd : MonoBehaviour
     private GameObject chat_system, emoji_system, msg_holder, rcv_emoji_msg, rcv_emoji,chatAnimHolder;
     [SerializeField]
     private Sprite[] emoji;
+    // the running hide timer of each holder: a newer message or emoji restarts it
+    Coroutine msg_timer, msg_emoji_timer, emoji_timer, anim_timer;
     [SerializeField]
     InputField msg;
     [SerializeField]
@@ -351,7 +353,8 @@ public class chat_p_brd : MonoBehaviour
     {
         Sound.bpop_up();
         msg_txt.text = msg11;
-        StartCoroutine(show_msg());
+        if (msg_timer != null) StopCoroutine(msg_timer);
+        msg_timer = StartCoroutine(show_msg());
     }
     public void emoji_rcv(string msg11)
     {
@@ -360,12 +363,14 @@ public class chat_p_brd : MonoBehaviour
         if (k >0 && k <= 18)
         {
             rcv_emoji_msg.GetComponent<Image>().sprite = emoji[k-1];
-            StartCoroutine(show_msg_emoji());
+            if (msg_emoji_timer != null) StopCoroutine(msg_emoji_timer);
+            msg_emoji_timer = StartCoroutine(show_msg_emoji());
         }
         if (k > 18 && k <= 24)
         {
             rcv_emoji.GetComponent<Image>().sprite = emoji[k-1];
-            StartCoroutine(show_emoji());
+            if (emoji_timer != null) StopCoroutine(emoji_timer);
+            emoji_timer = StartCoroutine(show_emoji());
         }
     }
     IEnumerator show_msg()
@@ -390,7 +395,8 @@ public class chat_p_brd : MonoBehaviour
     {
         chatAnimHolder.GetComponent<Image>().sprite = emoji[num];
         chatAnimHolder.SetActive(true);
-        StartCoroutine(wait());
+        if (anim_timer != null) StopCoroutine(anim_timer);
+        anim_timer = StartCoroutine(wait());
     }
     IEnumerator wait()
     {
