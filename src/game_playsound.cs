@@ -10,8 +10,8 @@ public class game_playsound : MonoBehaviour
     void Start()
     {
 
-        on.SetActive(true);
-        off.SetActive(false);
+        on.SetActive(player_data.sound == "1");
+        off.SetActive(player_data.sound != "1");
     }
 
     public void btn_on()

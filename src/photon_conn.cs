@@ -175,6 +175,7 @@ public class photon_conn : MonoBehaviourPunCallbacks
     
     public override void OnCreateRoomFailed(short returnCode, string message)
     {
+        loading.SetActive(false);
         pop.SetActive(true);
         pop_text.text = "Something Went Wrong Please try again later";
     }
