@@ -83,7 +83,7 @@ public class joinned_t : MonoBehaviour
                         
                         
                         na.GetComponent<Text>().text = words1[1];
-                        prize.GetComponent<Text>().text = words1[7];
+                        prize.GetComponent<Text>().text = words1[6];
                         textControllerObject2.GetComponent<Text>().text = (i - 1).ToString();
                         textControllerObject1.GetComponent<Text>().text = (i - 1).ToString();
 
@@ -139,7 +139,7 @@ public class joinned_t : MonoBehaviour
                     
 
                     na.GetComponent<Text>().text = words1[1];
-                    prize.GetComponent<Text>().text = words1[7];
+                    prize.GetComponent<Text>().text = words1[6];
                     textControllerObject1.GetComponent<Text>().text = "0";
                     textControllerObject2.GetComponent<Text>().text = "0";
                     Debug.Log(words1[12]);

@@ -127,6 +127,36 @@ public class TournamentTests
     }
 
     [Fact]
+    public void J20_JoinedListShowsEachNotStartedTournamentsTotalPrize()
+    {
+        Tournament t1 = Game.Server.Store.TournamentById("T1"), t2 = Game.Server.Store.TournamentById("T2");
+        t1.F[12] = t2.F[12] = "0";   // not started: a joined row shows its prize (child 4)
+        try
+        {
+            Game.LogIn("9300000009", 150);
+            OpenActive();
+            JoinRow(0);
+            Game.Run("click act_join joined");
+            Game.Until(() => Game.Active("pop"));
+            Game.Run("click act_join cross_pop");
+            JoinRow(1);
+            Game.Run("click act_join joined");
+            Game.Until(() => Game.Active("pop"));
+            Game.Run("click btn_tournament back");
+            Game.UntilScene("tournament");
+            Game.Run("click tournament_page joined_tournament");
+            Game.UntilScene("joined_tournament");
+            Game.Until(() => Runner.FindAny("prefabButton(Clone)") != null);
+            var rows = new List<string>();
+            foreach (GameObject go in Runner.AllObjects())
+                if (go.name.StartsWith("prefabButton") && go.transform.GetChild(4).gameObject.activeInHierarchy)
+                    rows.Add(Text(go, 2) + " " + Text(go, 4));
+            Assert.Equal(new[] { "Daily Duel 1000", "Weekend Four 5000" }, rows.ToArray());
+        }
+        finally { t1.F[12] = t2.F[12] = "1"; }
+    }
+
+    [Fact]
     public void J21_PlayedMatchStoresItsScoreAndCountsAsPlayed()
     {
         string id = JoinTournamentAndOpenIt("9300000006");
