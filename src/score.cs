@@ -53,7 +53,7 @@ public class score : MonoBehaviour
             ret = www.downloadHandler.text;
             Debug.Log(ret);
             string[] data = ret.Split('*');
-            if (data[1] == "x")
+            if (!ret.Contains("*") || data[1] == "x")
             {
                 loading.SetActive(false);
                 pop.SetActive(true);
