@@ -37,7 +37,7 @@ public class btn_tournament : MonoBehaviour
         loading.SetActive(true);
         UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
 
             loading.SetActive(false);
