@@ -78,7 +78,7 @@ public class act_join : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.id[code]);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -142,7 +142,7 @@ public class act_join : MonoBehaviour
         form.AddField("w_coin", reamain_win_coin);
         form.AddField("preS_coin", player_data.player_special_coin);
         form.AddField("preW_coin", player_data.player_win_coin);
-        UnityWebRequest www = UnityWebRequest.Post(url1, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url1, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
