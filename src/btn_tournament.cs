@@ -35,7 +35,7 @@ public class btn_tournament : MonoBehaviour
     IEnumerator chk()
     {
         loading.SetActive(true);
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
