@@ -35,9 +35,9 @@ public class btn_tournament : MonoBehaviour
     IEnumerator chk()
     {
         loading.SetActive(true);
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
 
             loading.SetActive(false);

@@ -38,7 +38,7 @@ public class joinned_t : MonoBehaviour
 
         WWWForm form = new WWWForm();
         form.AddField("user_id", player_data.player_id);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -83,7 +83,7 @@ public class joinned_t : MonoBehaviour
                         
                         
                         na.GetComponent<Text>().text = words1[1];
-                        prize.GetComponent<Text>().text = words1[7];
+                        prize.GetComponent<Text>().text = words1[6];
                         textControllerObject2.GetComponent<Text>().text = (i - 1).ToString();
                         textControllerObject1.GetComponent<Text>().text = (i - 1).ToString();
 
@@ -139,7 +139,7 @@ public class joinned_t : MonoBehaviour
                     
 
                     na.GetComponent<Text>().text = words1[1];
-                    prize.GetComponent<Text>().text = words1[7];
+                    prize.GetComponent<Text>().text = words1[6];
                     textControllerObject1.GetComponent<Text>().text = "0";
                     textControllerObject2.GetComponent<Text>().text = "0";
                     Debug.Log(words1[12]);

@@ -38,7 +38,7 @@ public class score : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.p_id);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
 
         yield return www.SendWebRequest();
 
@@ -53,7 +53,7 @@ public class score : MonoBehaviour
             ret = www.downloadHandler.text;
             Debug.Log(ret);
             string[] data = ret.Split('*');
-            if (data[1] == "x")
+            if (!ret.Contains("*") || data[1] == "x")
             {
                 loading.SetActive(false);
                 pop.SetActive(true);
