@@ -32,7 +32,7 @@ public class gs_four : MonoBehaviour
 		form.AddField("user_id",player_data.player_id);
 		UnityWebRequest www = UnityWebRequest.Post(url, form);
 		yield return www.SendWebRequest();
-		if(www.isNetworkError || www.isHttpError) {
+		if(www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*")) {
 			loading.SetActive (false);
 			pop.SetActive (true);
 			pop_text.text = "Check Your Internet Connection";

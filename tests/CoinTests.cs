@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using EngineHost;
 using LudoServer;
 using UnityEngine;
@@ -241,5 +245,31 @@ public class CoinTests
         Click("game_history_sc " + history, scene);
         Game.Until(() => Rows().Count == 2);
         Assert.All(Rows(), r => Assert.StartsWith("0|Loose|", r));
+    }
+
+    [Theory]
+    [InlineData("two_player_his", "game_hist_2player")]
+    [InlineData("four_player_his", "game_hist_4players")]
+    public void GameHistoryOnAnEmptyReplyHidesLoadingAndSaysCheckTheConnection(string history, string scene)
+    {
+        LogIn("9200000099", "1234");
+        Click("menu_script1 menu_gamehistory", "game_history");
+        string server = Environment.GetEnvironmentVariable("LUDO_SERVER");
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        HttpListener empty = new HttpListener();   // answers every request 200 with an empty body
+        empty.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        empty.Start();
+        Task.Run(() => { try { while (true) empty.GetContext().Response.Close(); } catch (Exception) { } });
+        Environment.SetEnvironmentVariable("LUDO_SERVER", "http://127.0.0.1:" + port);
+        try
+        {
+            Click("game_history_sc " + history, scene);
+            UntilPop("Check Your Internet Connection");
+            Assert.False(Game.Active("loading"));
+        }
+        finally { Environment.SetEnvironmentVariable("LUDO_SERVER", server); empty.Close(); }
     }
 }
