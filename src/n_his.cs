@@ -49,7 +49,7 @@ public class n_his : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
