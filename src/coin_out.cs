@@ -177,7 +177,7 @@ public class coin_out : MonoBehaviour
 
         UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
 
@@ -226,7 +226,7 @@ public class coin_out : MonoBehaviour
         loading.SetActive(true);
         UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
 

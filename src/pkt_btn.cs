@@ -89,7 +89,7 @@ public class pkt_btn : MonoBehaviour
             form.AddField("password", PlayerPrefs.GetString("password"));
             UnityWebRequest www1 = UnityWebRequest.Post(url, form);
             yield return www1.SendWebRequest();
-            if (www1.isNetworkError || www1.isHttpError)
+            if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
             {
                 loading.SetActive(false);
                 pop.SetActive(true);
@@ -183,7 +183,7 @@ public class pkt_btn : MonoBehaviour
         
         UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)//error
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))//error
         {
             loading.SetActive(false);
             pop.SetActive(true);

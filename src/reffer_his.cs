@@ -55,7 +55,7 @@ public class reffer_his : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
@@ -106,7 +106,7 @@ public class reffer_his : MonoBehaviour
 
         yield return www1.SendWebRequest();
         
-        if (www1.isNetworkError || www1.isHttpError)
+        if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
