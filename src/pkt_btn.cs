@@ -243,11 +243,9 @@ public class pkt_btn : MonoBehaviour
             };
         rewardedVideoAd.RewardedVideoAdDidClick =
             delegate () {
-                player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
-                bouns_coin.text = player_data.player_bonus_coin.ToString();
             };
 
-        rewardedVideoAd.RewardedVideoAdDidSucceed = delegate ()
+        rewardedVideoAd.RewardedVideoAdComplete = delegate ()
         {
             player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
             bouns_coin.text = player_data.player_bonus_coin.ToString();
@@ -259,8 +257,6 @@ public class pkt_btn : MonoBehaviour
 
         rewardedVideoAd.RewardedVideoAdDidClose = delegate ()
         {
-            player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
-            bouns_coin.text = player_data.player_bonus_coin.ToString();
             this.didClose = true;
             if (rewardedVideoAd != null)
             {

@@ -19,7 +19,7 @@ namespace AudienceNetwork
         public delegate void Callback();
         public delegate void ErrorCallback(string error);
         public Callback RewardedVideoAdDidLoad, RewardedVideoAdWillLogImpression, RewardedVideoAdDidClick,
-            RewardedVideoAdDidSucceed, RewardedVideoAdDidFail, RewardedVideoAdDidClose, RewardedVideoAdActivityDestroyed;
+            RewardedVideoAdComplete, RewardedVideoAdDidFail, RewardedVideoAdDidClose, RewardedVideoAdActivityDestroyed;
         public ErrorCallback RewardedVideoAdDidFailWithError;
         readonly string placementId;
 
@@ -30,6 +30,7 @@ namespace AudienceNetwork
         {
             Runner.Report("ads: rewarded video shown");
             RewardedVideoAdWillLogImpression?.Invoke();
+            RewardedVideoAdComplete?.Invoke();
             RewardedVideoAdDidClose?.Invoke();
             return true;
         }
