@@ -262,6 +262,7 @@ public class pkt_btn : MonoBehaviour
             {
                 rewardedVideoAd.Dispose();
             }
+            LoadInterstitial();
         };
 
         rewardedVideoAd.RewardedVideoAdActivityDestroyed =
@@ -276,8 +277,8 @@ public class pkt_btn : MonoBehaviour
     {
         if (isLoaded)
         {
-            rewardedVideoAd.Show();
             isLoaded = false;
+            rewardedVideoAd.Show();
         }
         else
         {
