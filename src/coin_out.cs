@@ -86,14 +86,13 @@ public class coin_out : MonoBehaviour
     }
     public void done1()
     {
-        if (coin.text == "" || out_1.text == "")
+        if (coin.text == "" || out_1.text == "" || !int.TryParse(coin.text, out int c))
         {
             pop.SetActive(true);
             pop_text.text = "Please Fill all Details";
         }
         else
         {
-            int c = int.Parse(coin.text.ToString());
             if (player_data.player_win_coin < c)
             {
                 pop.SetActive(true);
@@ -121,14 +120,13 @@ public class coin_out : MonoBehaviour
 
     public void done2()
     {
-        if (coin.text == "" || out_2_1.text == "" || out_2_2.text == "" || out_2_3.text == "" || out_2_4.text == "")
+        if (coin.text == "" || out_2_1.text == "" || out_2_2.text == "" || out_2_3.text == "" || out_2_4.text == "" || !int.TryParse(coin.text, out int c))
         {
             pop.SetActive(true);
             pop_text.text = "Please Fill all Details";
         }
         else
         {
-            int c = int.Parse(coin.text.ToString());
             if (player_data.player_win_coin < c)
             {
                 pop.SetActive(true);
