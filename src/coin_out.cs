@@ -51,7 +51,7 @@ public class coin_out : MonoBehaviour
         suc.SetActive(false);
         choose_txt.SetActive(true);
         StartCoroutine(game_setting());
-        if (float.Parse(Application.version)< float.Parse(player_data.version))
+        if (new System.Version(Application.version) < new System.Version(player_data.version))
         {
             version_pop.SetActive(true);
             version_pop_txt.text = player_data.version_msg;
