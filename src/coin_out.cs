@@ -173,7 +173,7 @@ public class coin_out : MonoBehaviour
         form.AddField("wx_tm_no", out_1.text);
         form.AddField("token", signature);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
@@ -222,7 +222,7 @@ public class coin_out : MonoBehaviour
     IEnumerator game_setting()
     {
         loading.SetActive(true);
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {

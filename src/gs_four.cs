@@ -30,7 +30,7 @@ public class gs_four : MonoBehaviour
 		loading.SetActive (true);
 		WWWForm form=new WWWForm();
 		form.AddField("user_id",player_data.player_id);
-		UnityWebRequest www = UnityWebRequest.Post(url, form);
+		using UnityWebRequest www = UnityWebRequest.Post(url, form);
 		yield return www.SendWebRequest();
 		if(www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*")) {
 			loading.SetActive (false);

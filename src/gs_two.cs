@@ -40,7 +40,7 @@ public class gs_two : MonoBehaviour
         loading.SetActive(true); 
         WWWForm form1 = new WWWForm();        
         form1.AddField("user_id", player_data.player_id);
-        UnityWebRequest www = UnityWebRequest.Post(url, form1);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form1);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))

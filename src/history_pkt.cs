@@ -35,7 +35,7 @@ public class history_pkt : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("phone", player_data.mobile);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {

@@ -45,7 +45,7 @@ public class n_his : MonoBehaviour
     {
         loading.SetActive(true);
 
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
 
         yield return www.SendWebRequest();
 

@@ -87,7 +87,7 @@ public class pkt_btn : MonoBehaviour
             WWWForm form = new WWWForm();
             form.AddField("phone", PlayerPrefs.GetString("mobile"));
             form.AddField("password", PlayerPrefs.GetString("password"));
-            UnityWebRequest www1 = UnityWebRequest.Post(url, form);
+            using UnityWebRequest www1 = UnityWebRequest.Post(url, form);
             yield return www1.SendWebRequest();
             if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
             {
@@ -181,7 +181,7 @@ public class pkt_btn : MonoBehaviour
     IEnumerator game_setting()
     {
         
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))//error
         {

@@ -51,7 +51,7 @@ public class reffer_his : MonoBehaviour
 
         form.AddField("user_id", player_data.player_id);
 
-        UnityWebRequest www = UnityWebRequest.Post(url1, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url1, form);
 
         yield return www.SendWebRequest();
 
@@ -102,7 +102,7 @@ public class reffer_his : MonoBehaviour
 
         form1.AddField("referral_code", player_data.reffer_id);
 
-        UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
+        using UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
 
         yield return www1.SendWebRequest();
         
