@@ -51,7 +51,7 @@ public class coin_out : MonoBehaviour
         suc.SetActive(false);
         choose_txt.SetActive(true);
         StartCoroutine(game_setting());
-        if (float.Parse(Application.version)< float.Parse(player_data.version))
+        if (new System.Version(Application.version) < new System.Version(player_data.version))
         {
             version_pop.SetActive(true);
             version_pop_txt.text = player_data.version_msg;
@@ -86,14 +86,13 @@ public class coin_out : MonoBehaviour
     }
     public void done1()
     {
-        if (coin.text == "" || out_1.text == "")
+        if (coin.text == "" || out_1.text == "" || !int.TryParse(coin.text, out int c))
         {
             pop.SetActive(true);
             pop_text.text = "Please Fill all Details";
         }
         else
         {
-            int c = int.Parse(coin.text.ToString());
             if (player_data.player_win_coin < c)
             {
                 pop.SetActive(true);
@@ -121,14 +120,13 @@ public class coin_out : MonoBehaviour
 
     public void done2()
     {
-        if (coin.text == "" || out_2_1.text == "" || out_2_2.text == "" || out_2_3.text == "" || out_2_4.text == "")
+        if (coin.text == "" || out_2_1.text == "" || out_2_2.text == "" || out_2_3.text == "" || out_2_4.text == "" || !int.TryParse(coin.text, out int c))
         {
             pop.SetActive(true);
             pop_text.text = "Please Fill all Details";
         }
         else
         {
-            int c = int.Parse(coin.text.ToString());
             if (player_data.player_win_coin < c)
             {
                 pop.SetActive(true);
@@ -175,9 +173,9 @@ public class coin_out : MonoBehaviour
         form.AddField("wx_tm_no", out_1.text);
         form.AddField("token", signature);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
 
@@ -224,9 +222,9 @@ public class coin_out : MonoBehaviour
     IEnumerator game_setting()
     {
         loading.SetActive(true);
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
 

@@ -87,9 +87,9 @@ public class pkt_btn : MonoBehaviour
             WWWForm form = new WWWForm();
             form.AddField("phone", PlayerPrefs.GetString("mobile"));
             form.AddField("password", PlayerPrefs.GetString("password"));
-            UnityWebRequest www1 = UnityWebRequest.Post(url, form);
+            using UnityWebRequest www1 = UnityWebRequest.Post(url, form);
             yield return www1.SendWebRequest();
-            if (www1.isNetworkError || www1.isHttpError)
+            if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
             {
                 loading.SetActive(false);
                 pop.SetActive(true);
@@ -181,9 +181,9 @@ public class pkt_btn : MonoBehaviour
     IEnumerator game_setting()
     {
         
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)//error
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))//error
         {
             loading.SetActive(false);
             pop.SetActive(true);
@@ -243,11 +243,9 @@ public class pkt_btn : MonoBehaviour
             };
         rewardedVideoAd.RewardedVideoAdDidClick =
             delegate () {
-                player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
-                bouns_coin.text = player_data.player_bonus_coin.ToString();
             };
 
-        rewardedVideoAd.RewardedVideoAdDidSucceed = delegate ()
+        rewardedVideoAd.RewardedVideoAdComplete = delegate ()
         {
             player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
             bouns_coin.text = player_data.player_bonus_coin.ToString();
@@ -259,13 +257,12 @@ public class pkt_btn : MonoBehaviour
 
         rewardedVideoAd.RewardedVideoAdDidClose = delegate ()
         {
-            player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
-            bouns_coin.text = player_data.player_bonus_coin.ToString();
             this.didClose = true;
             if (rewardedVideoAd != null)
             {
                 rewardedVideoAd.Dispose();
             }
+            LoadInterstitial();
         };
 
         rewardedVideoAd.RewardedVideoAdActivityDestroyed =
@@ -280,8 +277,8 @@ public class pkt_btn : MonoBehaviour
     {
         if (isLoaded)
         {
-            rewardedVideoAd.Show();
             isLoaded = false;
+            rewardedVideoAd.Show();
         }
         else
         {

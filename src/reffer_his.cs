@@ -51,11 +51,11 @@ public class reffer_his : MonoBehaviour
 
         form.AddField("user_id", player_data.player_id);
 
-        UnityWebRequest www = UnityWebRequest.Post(url1, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url1, form);
 
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
@@ -102,11 +102,11 @@ public class reffer_his : MonoBehaviour
 
         form1.AddField("referral_code", player_data.reffer_id);
 
-        UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
+        using UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
 
         yield return www1.SendWebRequest();
         
-        if (www1.isNetworkError || www1.isHttpError)
+        if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
