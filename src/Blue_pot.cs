@@ -171,9 +171,9 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
             //--------------------------------------
             if (i <= 50)                // the phase when the pot is moving on the common path on the board
             {
-                // Comparing normalized positions stops the walk once the direction matches, so the
-                // snap on the next line is what puts the token exactly on the cell.
-                while (transform.position.normalized != path_controller1.common_path[i].transform.position.normalized)
+                // The walk stops once the token is on the cell; the snap on the next line fixes
+                // the exact position.
+                while (transform.position != path_controller1.common_path[i].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[i].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -189,7 +189,7 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
             {
                 // blue_path is indexed from 0, so i 51 maps to blue_path[0]; an index past 55 here
                 // would go out of the blue path.
-                while (transform.position.normalized != path_controller1.blue_path[i - 51].transform.position.normalized)
+                while (transform.position != path_controller1.blue_path[i - 51].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.blue_path[i - 51].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -440,7 +440,7 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
             //-----------------------------
             if (i <= 50)
             {
-                while (pot.transform.position.normalized != path_controller1.common_path[i].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[i].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[i].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -454,7 +454,7 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
             //--------------------------
             else if (i <= 55)
             {
-                while (pot.transform.position.normalized != path_controller1.blue_path[i - 51].transform.position.normalized)
+                while (pot.transform.position != path_controller1.blue_path[i - 51].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.blue_path[i - 51].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);

@@ -148,11 +148,10 @@ public class green_pot : parent_pot
             // common_path[29]; i = 30 wraps it to common_path[4].
             if (i <= 25)
             {
-                // Comparing normalized positions only checks direction from the world origin, so
-                // the loop can end before the piece is exactly on the square. The 8.5 units per
-                // frame step caps how far it moves each frame.
-                while (transform.position.normalized != 
-                    path_controller1.common_path[i+26].transform.position.normalized)
+                // The loop runs until the piece is on the square. The 8.5 units per frame step
+                // caps how far it moves each frame.
+                while (transform.position != 
+                    path_controller1.common_path[i+26].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, 
                         path_controller1.common_path[i+26].transform.position, 8.5f);
@@ -168,8 +167,8 @@ public class green_pot : parent_pot
 
             else if (i >= 26 && i <= 50)
             {
-                while (transform.position.normalized != 
-                    path_controller1.common_path[i - 26].transform.position.normalized)
+                while (transform.position != 
+                    path_controller1.common_path[i - 26].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, 
                         path_controller1.common_path[i - 26].transform.position, 8.5f);
@@ -188,8 +187,8 @@ public class green_pot : parent_pot
                 // case.
                 if (i <= 55 )
                 {
-                    while (transform.position.normalized != 
-                        path_controller1.green_path[i-51].transform.position.normalized)
+                    while (transform.position != 
+                        path_controller1.green_path[i-51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position, 
                             path_controller1.green_path[i-51].transform.position, 8.5f);
@@ -452,8 +451,8 @@ public class green_pot : parent_pot
 
             if (i <= 25)
             {
-                while (pot.transform.position.normalized !=
-                    path_controller1.common_path[i + 26].transform.position.normalized)
+                while (pot.transform.position !=
+                    path_controller1.common_path[i + 26].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                         path_controller1.common_path[i + 26].transform.position, 8.5f);
@@ -469,8 +468,8 @@ public class green_pot : parent_pot
 
             else if (i >= 26 && i <= 50)
             {
-                while (pot.transform.position.normalized !=
-                    path_controller1.common_path[i - 26].transform.position.normalized)
+                while (pot.transform.position !=
+                    path_controller1.common_path[i - 26].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                         path_controller1.common_path[i - 26].transform.position, 8.5f);
@@ -486,8 +485,8 @@ public class green_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (pot.transform.position.normalized !=
-                        path_controller1.green_path[i - 51].transform.position.normalized)
+                    while (pot.transform.position !=
+                        path_controller1.green_path[i - 51].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                             path_controller1.green_path[i - 51].transform.position, 8.5f);

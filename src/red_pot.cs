@@ -92,9 +92,9 @@ public class red_pot : parent_pot
             if (i <= 38)
             {
 
-                // Stepping by 8.5 units per tick until the normalized positions match; a target
+                // Stepping by 8.5 units per tick until the positions match; a target
                 // that is never reached exactly would keep this loop running.
-                while (transform.position.normalized != path_controller1.common_path[i + 13].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i + 13].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[i + 13].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -107,7 +107,7 @@ public class red_pot : parent_pot
 
             else if (i >= 39 && i <= 50)
             {
-                while (transform.position.normalized != path_controller1.common_path[i - 39].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i - 39].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[i - 39].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -124,7 +124,7 @@ public class red_pot : parent_pot
                 // example i = 53 gives 54.
                 if (i <= 55)
                 {
-                    while (transform.position.normalized != path_controller1.red_path[i - 51].transform.position.normalized)
+                    while (transform.position != path_controller1.red_path[i - 51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path_controller1.red_path[i - 51].transform.position, 8.5f);
                         yield return new WaitForSeconds(0.001f);
@@ -333,7 +333,7 @@ public class red_pot : parent_pot
             if (i <= 38)
             {
 
-                while (pot.transform.position.normalized != path_controller1.common_path[i + 13].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[i + 13].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[i + 13].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -345,7 +345,7 @@ public class red_pot : parent_pot
 
             else if (i >= 39 && i <= 50)
             {
-                while (pot.transform.position.normalized != path_controller1.common_path[i - 39].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[i - 39].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[i - 39].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -359,7 +359,7 @@ public class red_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (pot.transform.position.normalized != path_controller1.red_path[i - 51].transform.position.normalized)
+                    while (pot.transform.position != path_controller1.red_path[i - 51].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.red_path[i - 51].transform.position, 8.5f);
                         yield return new WaitForSeconds(0.001f);

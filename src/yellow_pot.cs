@@ -91,9 +91,9 @@ public class yellow_pot : parent_pot
             if (i <= 12)
             {
 
-                // Stepping by 8.5 units per tick until the normalized positions match; a target
+                // Stepping by 8.5 units per tick until the positions match; a target
                 // that is never reached exactly would keep this loop running.
-                while (transform.position.normalized != path_controller1.common_path[i + 39].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i + 39].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[i + 39].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -106,7 +106,7 @@ public class yellow_pot : parent_pot
 
             else if (i >= 13 && i <= 50)
             {
-                while (transform.position.normalized != path_controller1.common_path[i - 13].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i - 13].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[i - 13].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -123,7 +123,7 @@ public class yellow_pot : parent_pot
                 // example i = 53 gives 54.
                 if (i <= 55)
                 {
-                    while (transform.position.normalized != path_controller1.yellow_path[i - 51].transform.position.normalized)
+                    while (transform.position != path_controller1.yellow_path[i - 51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path_controller1.yellow_path[i - 51].transform.position, 8.5f);
                         yield return new WaitForSeconds(0.001f);
@@ -332,7 +332,7 @@ public class yellow_pot : parent_pot
             if (i <= 12)
             {
 
-                while (pot.transform.position.normalized != path_controller1.common_path[i + 39].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[i + 39].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[i + 39].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -344,7 +344,7 @@ public class yellow_pot : parent_pot
 
             else if (i >= 13 && i <= 50)
             {
-                while (pot.transform.position.normalized != path_controller1.common_path[i - 13].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[i - 13].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[i - 13].transform.position, 8.5f);
                     yield return new WaitForSeconds(0.001f);
@@ -358,7 +358,7 @@ public class yellow_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (pot.transform.position.normalized != path_controller1.yellow_path[i - 51].transform.position.normalized)
+                    while (pot.transform.position != path_controller1.yellow_path[i - 51].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.yellow_path[i - 51].transform.position, 8.5f);
                         yield return new WaitForSeconds(0.001f);

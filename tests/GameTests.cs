@@ -362,6 +362,62 @@ public class GameTests
         Assert.Equal(chosen, pot_control.pot_final);
     }
 
+    /// <summary>Lays the board round the world origin, 40 units a square: the home columns on the axes.</summary>
+    static pathParent_controller CentredBoard()
+    {
+        var p = Runner.Find<pathParent_controller>();
+        Func<int, int, int, Vector3> at = (x, y, turns) => { for (; turns > 0; turns--) (x, y) = (-y, x); return new Vector3(x, y, 0) * 40f; };
+        for (int i = 0; i < 52; i++)
+        {
+            int j = i % 13;   // a quarter: up an arm, along the next one, round its end
+            p.common_path[i].transform.position = at(j < 5 ? 1 : j < 11 ? j - 3 : 7, j < 5 ? j - 6 : j < 11 ? -1 : j - 11, i / 13);
+        }
+        for (int k = 0; k < 5; k++)
+        {
+            p.blue_path[k].transform.position = at(0, k - 6, 0);
+            p.red_path[k].transform.position = at(0, k - 6, 1);
+            p.green_path[k].transform.position = at(0, k - 6, 2);
+            p.yellow_path[k].transform.position = at(0, k - 6, 3);
+        }
+        return p;
+    }
+
+    /// <summary>Where the piece stood each frame for two seconds after the click.</summary>
+    static List<Vector3> Watch(string piece, string click)
+    {
+        Transform t = Runner.FindAny(piece).transform;
+        var seen = new List<Vector3>();
+        Game.Run(click);
+        Runner.RunUntil(() => { seen.Add(t.position); return false; }, 2f);
+        return seen;
+    }
+
+    /// <summary>Moves the piece by `steps` (a bot's move when `method` is move_bot).</summary>
+    static List<Vector3> Walk(string piece, string method, int steps)
+    {
+        pot_control.pot_final = piece;
+        parent_pot.nmber_of_step = steps;
+        return Watch(piece, "click " + piece + " " + method);
+    }
+
+    [Theory]
+    [InlineData("b1", "move_step")]
+    [InlineData("b2", "move_bot")]
+    [InlineData("g1", "move_step")]
+    [InlineData("r1", "move_step")]
+    [InlineData("y1", "move_step")]
+    public void PieceStepsOnEachHomeColumnSquareOfACentredBoard(string piece, string method)
+    {
+        Board();
+        pathParent_controller p = CentredBoard();
+        Walk(piece, method, 1);   // out of start, then 48 squares on
+        for (int i = 0; i < 8; i++) Walk(piece, method, 6);
+        List<Vector3> seen = Walk(piece, method, 6);   // the end of the track, then four squares of its home column
+        PathPoint[] column = new[] { p.red_path, p.green_path, p.yellow_path, p.blue_path }["rgyb".IndexOf(piece[0])];
+        for (int k = 0; k < 4; k++) Assert.Contains(column[k].transform.position, seen);
+        Assert.Equal(column[3].transform.position, seen.Last());
+    }
+
     [Fact]
     public void StakeStepsBetween50And500()
     {
