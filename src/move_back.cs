@@ -399,8 +399,8 @@ public class move_back : MonoBehaviour
 
             for (int i = ct_pos; i >= 0; i--)
             {
-                // Counts 0..24 map to common_path 26..50 and counts 26..50 map to 0..24.
-                if (i <= 24)
+                // Counts 0..25 map to common_path 26..51 and counts 26..50 map to 0..24.
+                if (i <= 25)
                 {
                     g01.transform.position = PathParent_Controller.common_path[i+26].transform.position;
                     yield return new WaitForSeconds(0.01f);
@@ -430,7 +430,7 @@ public class move_back : MonoBehaviour
 
             for (int i = ct_pos; i >= 0; i--)
             {
-                if (i <= 24)
+                if (i <= 25)
                 {
                     g02.transform.position = PathParent_Controller.common_path[i+26].transform.position;
                     yield return new WaitForSeconds(0.01f);
@@ -460,7 +460,7 @@ public class move_back : MonoBehaviour
 
             for (int i = ct_pos; i >= 0; i--)
             {
-                if (i <= 24)
+                if (i <= 25)
                 {
                     g03.transform.position = PathParent_Controller.common_path[i+26].transform.position;
                     yield return new WaitForSeconds(0.01f);
@@ -490,7 +490,7 @@ public class move_back : MonoBehaviour
 
             for (int i = ct_pos; i >= 0; i--)
             {
-                if (i <= 24)
+                if (i <= 25)
                 {
                     g04.transform.position = PathParent_Controller.common_path[i+26].transform.position;
                     yield return new WaitForSeconds(0.01f);

@@ -419,6 +419,17 @@ public class GameTests
     }
 
     [Fact]
+    public void CapturedGreenPieceWalksBackOverTheLastTrackSquare()
+    {
+        Board();
+        pathParent_controller p = CentredBoard();
+        parent_pot.g1 = 3;   // past the end of the track: back over 3..0, then 51..26
+        List<Vector3> seen = Watch("g1", "click move_back move_back2 g1");
+        Assert.Contains(p.common_path[51].transform.position, seen);
+        Assert.Equal(-1, parent_pot.g1);
+    }
+
+    [Fact]
     public void StakeStepsBetween50And500()
     {
         LogIn("9400000008");
