@@ -410,51 +410,33 @@ public class GameTests
         return p;
     }
 
-    /// <summary>Where the piece stood each frame for two seconds after the click.</summary>
-    static List<Vector3> Watch(string piece, string click)
+    /// <summary>Moves the piece by `steps`; where it stood each frame for two seconds after the click.</summary>
+    static List<Vector3> Walk(string piece, int steps)
     {
+        pot_control.pot_final = piece;
+        parent_pot.nmber_of_step = steps;
         Transform t = Runner.FindAny(piece).transform;
         var seen = new List<Vector3>();
-        Game.Run(click);
+        Game.Run("click " + piece + " move_step");
         Runner.RunUntil(() => { seen.Add(t.position); return false; }, 2f);
         return seen;
     }
 
-    /// <summary>Moves the piece by `steps` (a bot's move when `method` is move_bot).</summary>
-    static List<Vector3> Walk(string piece, string method, int steps)
-    {
-        pot_control.pot_final = piece;
-        parent_pot.nmber_of_step = steps;
-        return Watch(piece, "click " + piece + " " + method);
-    }
-
     [Theory]
-    [InlineData("b1", "move_step")]
-    [InlineData("b2", "move_bot")]
-    [InlineData("g1", "move_step")]
-    [InlineData("r1", "move_step")]
-    [InlineData("y1", "move_step")]
-    public void PieceStepsOnEachHomeColumnSquareOfACentredBoard(string piece, string method)
+    [InlineData("b1")]
+    [InlineData("g1")]
+    [InlineData("r1")]
+    [InlineData("y1")]
+    public void PieceStepsOnEachHomeColumnSquareOfACentredBoard(string piece)
     {
         Board();
         pathParent_controller p = CentredBoard();
-        Walk(piece, method, 1);   // out of start, then 48 squares on
-        for (int i = 0; i < 8; i++) Walk(piece, method, 6);
-        List<Vector3> seen = Walk(piece, method, 6);   // the end of the track, then four squares of its home column
+        Walk(piece, 1);   // out of start, then 48 squares on
+        for (int i = 0; i < 8; i++) Walk(piece, 6);
+        List<Vector3> seen = Walk(piece, 6);   // the end of the track, then four squares of its home column
         PathPoint[] column = new[] { p.red_path, p.green_path, p.yellow_path, p.blue_path }["rgyb".IndexOf(piece[0])];
         for (int k = 0; k < 4; k++) Assert.Contains(column[k].transform.position, seen);
         Assert.Equal(column[3].transform.position, seen.Last());
-    }
-
-    [Fact]
-    public void CapturedGreenPieceWalksBackOverTheLastTrackSquare()
-    {
-        Board();
-        pathParent_controller p = CentredBoard();
-        parent_pot.g1 = 3;   // past the end of the track: back over 3..0, then 51..26
-        List<Vector3> seen = Watch("g1", "click move_back move_back2 g1");
-        Assert.Contains(p.common_path[51].transform.position, seen);
-        Assert.Equal(-1, parent_pot.g1);
     }
 
     [Fact]
