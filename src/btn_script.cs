@@ -47,7 +47,7 @@ public class btn_script : MonoBehaviour
             form.AddField("password", PlayerPrefs.GetString("password"));
             using UnityWebRequest www = UnityWebRequest.Post(url, form);
             yield return www.SendWebRequest();
-            if (www.isNetworkError || www.isHttpError)
+            if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
             {
                 loading.SetActive(false);
                 pop.SetActive(true);

@@ -222,7 +222,7 @@ public class login_help : MonoBehaviour
         using UnityWebRequest www = UnityWebRequest.Post(url, form1);
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);

@@ -94,7 +94,7 @@ public class otp : MonoBehaviour
         using UnityWebRequest www1 = UnityWebRequest.Post(url1, form1);
         yield return www1.SendWebRequest();
 
-        if (www1.isNetworkError || www1.isHttpError)
+        if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
@@ -194,7 +194,7 @@ public class otp : MonoBehaviour
         using UnityWebRequest www1 = UnityWebRequest.Post(url2, form1);
         yield return www1.SendWebRequest();
 
-        if (www1.isNetworkError || www1.isHttpError)
+        if (www1.isNetworkError || www1.isHttpError || !www1.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);

@@ -85,7 +85,7 @@ public class register : MonoBehaviour
 
         using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains(":"))
         {
             
             loading.SetActive(false);
@@ -201,7 +201,7 @@ public class register : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
            
             loading.SetActive(false);

@@ -74,7 +74,7 @@ public class user : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains(":"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
