@@ -252,7 +252,7 @@ public class result : MonoBehaviour
         }
         using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains(":"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
@@ -327,7 +327,7 @@ public class result : MonoBehaviour
                 pop_text.text = "Failed: Try again ";
                 i = 1;
             }
-            else if (res_nick[1] == "1")
+            else if (res_nick.Length > 1 && res_nick[1] == "1")
             {
                 loading.SetActive(false);
                 pop.SetActive(false);
@@ -355,7 +355,7 @@ public class result : MonoBehaviour
         form.AddField("match_no", tournament_details.match_no.ToString());
         using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains(":"))
         {
             loading.SetActive(false);
             pop.SetActive(true);

@@ -192,7 +192,7 @@ public class time : MonoBehaviour
         form.AddField("L_score", parent_pot.score[player_status.position_of_player[1] - 1]);
         using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains(":"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
