@@ -80,7 +80,7 @@ public class act_join : MonoBehaviour
         form.AddField("tournament_id", tournament_details.id[code]);
         using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
 
             loading.SetActive(false);
@@ -144,7 +144,7 @@ public class act_join : MonoBehaviour
         form.AddField("preW_coin", player_data.player_win_coin);
         using UnityWebRequest www = UnityWebRequest.Post(url1, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains(":"))
         {
 
             loading.SetActive(false);

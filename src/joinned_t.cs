@@ -40,7 +40,7 @@ public class joinned_t : MonoBehaviour
         form.AddField("user_id", player_data.player_id);
         using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
 
             loading.SetActive(false);

@@ -125,7 +125,7 @@ public class match_script : MonoBehaviour
         
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
@@ -296,7 +296,7 @@ public class match_script : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.isNetworkError || www.isHttpError)
+        if (www.isNetworkError || www.isHttpError || !www.downloadHandler.text.Contains("*"))
         {
             loading.SetActive(false);
             pop.SetActive(true);
