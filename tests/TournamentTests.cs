@@ -96,18 +96,30 @@ public class TournamentTests
         Game.UntilScene("pkt");
     }
 
+    // joins the active list's row and waits for the answer's popup
+    static void Join(int row)
+    {
+        JoinRow(row);
+        Game.Run("click act_join joined");
+        Game.Until(() => Game.Active("pop"));
+    }
+
+    // from the active list back to the tournament page, then its joined list
+    static void OpenJoined()
+    {
+        Game.Run("click btn_tournament back");
+        Game.UntilScene("tournament");
+        Game.Run("click tournament_page joined_tournament");
+        Game.UntilScene("joined_tournament");
+    }
+
     // joins the active list's row (0 Daily Duel, T1, 3 matches; 1 Weekend Four, T2, 4 players) and opens it from the joined list
     static string JoinTournamentAndOpenIt(string mobile, int row = 0)
     {
         string id = Game.LogIn(mobile, 100);
         OpenActive();
-        JoinRow(row);
-        Game.Run("click act_join joined");
-        Game.Until(() => Game.Active("pop"));
-        Game.Run("click btn_tournament back");
-        Game.UntilScene("tournament");
-        Game.Run("click tournament_page joined_tournament");
-        Game.UntilScene("joined_tournament");
+        Join(row);
+        OpenJoined();
         Game.Until(() => Shown("_child2") == (row == 0 ? "Daily Duel" : "Weekend Four"));
         Game.Run("type code_txt 0");
         Game.Run("click play_now view_more_open");
@@ -135,17 +147,10 @@ public class TournamentTests
         {
             Game.LogIn("9300000009", 150);
             OpenActive();
-            JoinRow(0);
-            Game.Run("click act_join joined");
-            Game.Until(() => Game.Active("pop"));
+            Join(0);
             Game.Run("click act_join cross_pop");
-            JoinRow(1);
-            Game.Run("click act_join joined");
-            Game.Until(() => Game.Active("pop"));
-            Game.Run("click btn_tournament back");
-            Game.UntilScene("tournament");
-            Game.Run("click tournament_page joined_tournament");
-            Game.UntilScene("joined_tournament");
+            Join(1);
+            OpenJoined();
             Game.Until(() => Runner.FindAny("prefabButton(Clone)") != null);
             var rows = new List<string>();
             foreach (GameObject go in Runner.AllObjects())
