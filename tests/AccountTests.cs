@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Account and home jobs (J2-J9), mobile numbers 91000000xx.</summary>
+/// <summary>Account and home jobs, mobile numbers 91000000xx.</summary>
 public class AccountTests
 {
     static void Add(string phone, string password = "pw")

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J10-J17: the coin pocket, buying, withdrawing, their histories, referrals, notifications, game histories.
+/// <summary>The coin pocket, buying, withdrawing, their histories, referrals, notifications, game histories.
 /// Mobiles 92000000xx; 9200000099 is the seeded player with win coins.</summary>
 public class CoinTests
 {

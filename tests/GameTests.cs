@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Offline games (J23, J24, J27, J29, J30) and the rules they rest on. Mobiles 94000000xx.</summary>
+/// <summary>Offline games and the rules they rest on. Mobiles 94000000xx.</summary>
 public class GameTests
 {
     static readonly string[] Colour = { "", "r", "g", "y", "b" };
@@ -234,7 +234,7 @@ public class GameTests
         Assert.Contains("Quit", Runner.Reports);
     }
 
-    // ---- the rules (J27), on a pass-and-play board where nothing moves by itself; blue is seat 4 ----
+    // ---- the rules, on a pass-and-play board where nothing moves by itself; blue is seat 4 ----
 
     static void PassAndPlayBlueToRoll()
     {

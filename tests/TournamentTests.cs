@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J18-J22: the tournament list, details and joining, the joined list, a tournament match, the scores.</summary>
+/// <summary>The tournament list, details and joining, the joined list, a tournament match, the scores.</summary>
 public class TournamentTests
 {
     // home -> tournament -> active list (row 0 Daily Duel T1, row 1 Weekend Four T2)
@@ -26,7 +26,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J18_ActiveListShowsTheUnfinishedTournaments()
+    public void ActiveListShowsTheUnfinishedTournaments()
     {
         Game.LogIn("9300000001", 0);
         OpenActive();
@@ -38,7 +38,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J18_NoActiveTournamentSaysSo()
+    public void NoActiveTournamentSaysSo()
     {
         List<Tournament> all = Game.Server.Store.Tournaments;
         Game.Server.Store.Tournaments = new List<Tournament>();
@@ -55,7 +55,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J19_DetailsThenJoinTakesTheCoinsOnceThenSaysAlreadyJoined()
+    public void DetailsThenJoinTakesTheCoinsOnceThenSaysAlreadyJoined()
     {
         string id = Game.LogIn("9300000003", 120, 30);
         OpenActive();
@@ -84,7 +84,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J19_NotEnoughCoinsOffersToBuy()
+    public void NotEnoughCoinsOffersToBuy()
     {
         Game.LogIn("9300000004", 40);
         OpenActive();
@@ -129,7 +129,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J20_JoinedTournamentIsListedAndOpensItsMatches()
+    public void JoinedTournamentIsListedAndOpensItsMatches()
     {
         JoinTournamentAndOpenIt("9300000005");
         Assert.Equal("tournament", player_status.game_play_type);
@@ -139,7 +139,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J20_JoinedListShowsEachNotStartedTournamentsTotalPrize()
+    public void JoinedListShowsEachNotStartedTournamentsTotalPrize()
     {
         Tournament t1 = Game.Server.Store.TournamentById("T1"), t2 = Game.Server.Store.TournamentById("T2");
         t1.F[12] = t2.F[12] = "0";   // not started: a joined row shows its prize (child 4)
@@ -162,7 +162,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J21_PlayedMatchStoresItsScoreAndCountsAsPlayed()
+    public void PlayedMatchStoresItsScoreAndCountsAsPlayed()
     {
         string id = JoinTournamentAndOpenIt("9300000006");
         Game.Run("click match_script play_now1");
@@ -187,7 +187,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J21_FinishedFourPlayerMatchStoresThePlayersOwnScore()
+    public void FinishedFourPlayerMatchStoresThePlayersOwnScore()
     {
         string id = JoinTournamentAndOpenIt("9300000008", 1);
         Game.Run("click match_script play_now1");
@@ -206,7 +206,7 @@ public class TournamentTests
     }
 
     [Fact]
-    public void J22_ScoresPageRanksAllAndShowsTheOwnRank()
+    public void ScoresPageRanksAllAndShowsTheOwnRank()
     {
         string id = Game.LogIn("9300000007", 0);
         Game.Server.Store.Entries[id + "|T3"] = new Entry { UserId = id, TournamentId = "T3", Name = "Player 9300000007", Score = 40 };
