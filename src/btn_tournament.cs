@@ -65,7 +65,7 @@ public class btn_tournament : MonoBehaviour
                     for (int i = 2; i <= words.Length - 1; i++)
                     {
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 600);
-                        GameObject newButton = Instantiate(prefabButton) as GameObject;
+                        GameObject newButton = Instantiate(prefabButton);
                         newButton.transform.SetParent(mRect, true);
                         newButton.transform.localScale = new Vector3(1, 1, 1);
                         string[] words1 = words[i].Split('|');

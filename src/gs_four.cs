@@ -43,8 +43,8 @@ public class gs_four : MonoBehaviour
 			// The reply is split on '*'. Element 0 is never read, and element 1 is "0" when there
 			// is no history. Otherwise elements 1 onward are records of the form
 			// result|name|value.
-			string[] selectBall = ret.Split('*');
-			if (selectBall [1] == "0")
+			string[] words = ret.Split('*');
+			if (words [1] == "0")
 			{
 				loading.SetActive (false);
 				pop.SetActive (true);
@@ -53,55 +53,55 @@ public class gs_four : MonoBehaviour
 			else
 			{
 				loading.SetActive (false);
-				Debug.Log (selectBall.Length);
-				if (selectBall.Length > 2)
+				Debug.Log (words.Length);
+				if (words.Length > 2)
 				{
 
 					// Records from index 2 each get a new row. With 5 elements, rows are made for
 					// indexes 2, 3 and 4.
-					for (int i = 2; i <= selectBall.Length - 1; i++)
+					for (int i = 2; i <= words.Length - 1; i++)
 					{
 						
 						// The content area grows by 300 units per row so the scroll view can reach
 						// every entry.
 						mRect.sizeDelta = new Vector2 (mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
-						GameObject btnObj = Instantiate (prefabButton) as GameObject;
+						GameObject btnObj = Instantiate (prefabButton);
 						// Passing true keeps the world position, so the scale is reset to 1 on the
 						// next line.
 						btnObj.transform.SetParent (mRect, true);
 						btnObj.transform.localScale = new Vector3 (1f,1f,1f);
-						string[] kal = selectBall [i].Split ('|');
+						string[] record = words [i].Split ('|');
 						GameObject namecol = btnObj.transform.GetChild (2).gameObject;
-						GameObject postcol = btnObj.transform.GetChild (0).gameObject;
-						GameObject priccol = btnObj.transform.GetChild (1).gameObject;
-						namecol.GetComponent<Text> ().text = kal [1];
-						postcol.GetComponent<Text> ().text = kal [2];
+						GameObject valuecol = btnObj.transform.GetChild (0).gameObject;
+						GameObject resultcol = btnObj.transform.GetChild (1).gameObject;
+						namecol.GetComponent<Text> ().text = record [1];
+						valuecol.GetComponent<Text> ().text = record [2];
 						// A result of "0" shows a loss and "1" a win; any other code keeps the
 						// prefab's text.
-						if (kal [0] == "0") {
-							priccol.GetComponent<Text> ().text = "Loose";
+						if (record [0] == "0") {
+							resultcol.GetComponent<Text> ().text = "Loose";
 						}
-						if (kal [0] == "1") {
-							priccol.GetComponent<Text> ().text = "Win";
+						if (record [0] == "1") {
+							resultcol.GetComponent<Text> ().text = "Win";
 						}
 					}
 				}
 				// The record at index 1 is written into prefabButton itself, not into an
 				// instantiated row.
-				if (selectBall.Length >= 2)
+				if (words.Length >= 2)
 				{
-					string[] kal = selectBall [1].Split ('|');
+					string[] record = words [1].Split ('|');
 					GameObject namecol = prefabButton.transform.GetChild (2).gameObject;
-					GameObject postcol = prefabButton.transform.GetChild (0).gameObject;
-					GameObject priccol = prefabButton.transform.GetChild (1).gameObject;
-					namecol.GetComponent<Text> ().text = kal [1];
-					postcol.GetComponent<Text> ().text = kal [2];
-					if(kal[0]=="0")
+					GameObject valuecol = prefabButton.transform.GetChild (0).gameObject;
+					GameObject resultcol = prefabButton.transform.GetChild (1).gameObject;
+					namecol.GetComponent<Text> ().text = record [1];
+					valuecol.GetComponent<Text> ().text = record [2];
+					if(record[0]=="0")
 					{
-						priccol.GetComponent<Text> ().text = "Loose";
+						resultcol.GetComponent<Text> ().text = "Loose";
 					}
-					if (kal [0] == "1") {
-						priccol.GetComponent<Text> ().text = "Win";
+					if (record [0] == "1") {
+						resultcol.GetComponent<Text> ().text = "Win";
 					}
 				}
 			}

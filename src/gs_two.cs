@@ -77,7 +77,7 @@ public class gs_two : MonoBehaviour
 
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300f);
 
-                        GameObject mButtonObject21 = Instantiate(prefabButton) as GameObject;
+                        GameObject mButtonObject21 = Instantiate(prefabButton);
                         mButtonObject21.transform.SetParent(mRect, true);
                         mButtonObject21.transform.localScale = new Vector3(1, 1, 1);
                         string[] data1 = ret_array[j].Split('|');

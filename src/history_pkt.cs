@@ -64,7 +64,7 @@ public class history_pkt : MonoBehaviour
                     for (int i = 2; i <= data.Length-1; i++)
                     {
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300f);
-                        GameObject myButton = Instantiate(prefabButton) as GameObject;
+                        GameObject myButton = Instantiate(prefabButton);
                         myButton.transform.SetParent(mRect, true);
                         myButton.transform.localScale = new Vector3(1f, 1f, 1f);
                         string[] xy = data[i].Split('|');

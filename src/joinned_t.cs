@@ -68,7 +68,7 @@ public class joinned_t : MonoBehaviour
                     for (int i = 2; i <= words.Length - 1; i++)
                     {
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 450);
-                        GameObject newButton = Instantiate(prefabButton) as GameObject;
+                        GameObject newButton = Instantiate(prefabButton);
                         newButton.transform.SetParent(mRect, true);
                         newButton.transform.localScale = new Vector3(1, 1, 1);
                         string[] words1 = words[i].Split('|');

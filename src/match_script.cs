@@ -27,7 +27,7 @@ public class match_script : MonoBehaviour
         pop.SetActive(false);
         loading.SetActive(false);
         StartCoroutine(chk());
-        for (int i=0; i < 10; i++)
+        for (int i=0; i < total_match.Length; i++)
         {
             if (i <tournament_details.total_avl_match)
             {

@@ -82,13 +82,12 @@ public class n_his : MonoBehaviour
                     {
                         // Each row adds 300 units of height so the scroll content fits all rows.
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
-                        GameObject newButton = (GameObject)Instantiate(prefabButton);
+                        GameObject newButton = Instantiate(prefabButton);
                         // worldPositionStays is true, so the scale is reset to 1 right after
                         // parenting.
                         newButton.transform.SetParent(mRect, true);
                         newButton.transform.localScale = new Vector3(1f, 1f, 1f);
-                        Text myText = newButton.transform.GetChild(0).gameObject.GetComponent<Text>();
-                        myText.text = words[i];
+                        newButton.transform.GetChild(0).gameObject.GetComponent<Text>().text = words[i];
                     }
                 }
 
@@ -96,8 +95,7 @@ public class n_his : MonoBehaviour
                 {
                     // prefabButton itself serves as the first row. It is written after the loop,
                     // so the clones' text is set only by the loop.
-                    Text myText = prefabButton.transform.GetChild(0).gameObject.GetComponent<Text>();
-                    myText.text = words[1];
+                    prefabButton.transform.GetChild(0).gameObject.GetComponent<Text>().text = words[1];
                 }
 
             }

@@ -76,18 +76,18 @@ public class reffer_his : MonoBehaviour
             else
             {
                 list = 1;
-                string by = words[1];
+                string status = words[1];
                 // Child 2 of a row is the amount text and child 3 is the status text.
-                GameObject name = prefabButton.transform.GetChild(2).gameObject;
+                GameObject amount = prefabButton.transform.GetChild(2).gameObject;
                 GameObject stats = prefabButton.transform.GetChild(3).gameObject;
-                name.GetComponent<Text>().text = "100";
+                amount.GetComponent<Text>().text = "100";
                 // Only "0" and "1" change the status text; other values leave it as it was.
-                if (by == "0")
+                if (status == "0")
                 {
                     stats.GetComponent<Text>().text = "Pending";
                 }
 
-                if (by== "1")
+                if (status== "1")
                 {
                     stats.GetComponent<Text>().text = "Successful";
 
@@ -148,16 +148,16 @@ public class reffer_his : MonoBehaviour
                         for (int i = 1; i <= words1.Length - 1; i++)
                         {
                             mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
-                            GameObject newButton = (GameObject)Instantiate(prefabButton);
+                            GameObject newButton = Instantiate(prefabButton);
                             newButton.transform.SetParent(mRect, true);
                             newButton.transform.localScale = new Vector3(1f, 1f, 1f);
                             
-                            GameObject name = newButton.transform.GetChild(2).gameObject;
+                            GameObject amount = newButton.transform.GetChild(2).gameObject;
 
                             GameObject stats = newButton.transform.GetChild(3).gameObject;
 
 
-                            name.GetComponent<Text>().text = "50";
+                            amount.GetComponent<Text>().text = "50";
 
                             if (words1[i] == "0")
                             {
@@ -180,16 +180,16 @@ public class reffer_his : MonoBehaviour
                         for (int i = 2; i <= words1.Length - 1; i++)
                         {
                             mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
-                            GameObject newButton = (GameObject)Instantiate(prefabButton);
+                            GameObject newButton = Instantiate(prefabButton);
                             newButton.transform.SetParent(mRect, true);
                             newButton.transform.localScale = new Vector3(1f, 1f, 1f);
                             
-                            GameObject name = newButton.transform.GetChild(2).gameObject;
+                            GameObject amount = newButton.transform.GetChild(2).gameObject;
 
                             GameObject stats = newButton.transform.GetChild(3).gameObject;
 
 
-                            name.GetComponent<Text>().text = "50";
+                            amount.GetComponent<Text>().text = "50";
 
                             if (words1[i] == "0")
                             {
@@ -209,12 +209,12 @@ public class reffer_his : MonoBehaviour
                     {
                         // Written into the prefab after cloning, so existing clones are
                         // unaffected.
-                        GameObject name = prefabButton.transform.GetChild(2).gameObject;
+                        GameObject amount = prefabButton.transform.GetChild(2).gameObject;
 
                         GameObject stats = prefabButton.transform.GetChild(3).gameObject;
 
 
-                        name.GetComponent<Text>().text = "50";
+                        amount.GetComponent<Text>().text = "50";
 
                         if (words1[1] == "0")
                         {

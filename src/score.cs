@@ -68,7 +68,7 @@ public class score : MonoBehaviour
                     for (int i = 2; i <= data.Length - 1; i++)
                     {
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 112);
-                        GameObject button = Instantiate(prefabButton) as GameObject;
+                        GameObject button = Instantiate(prefabButton);
                         button.transform.SetParent(mRect, true);
                         button.transform.localScale = new Vector3(1, 1, 1);
 
