@@ -41,7 +41,7 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
         {
 
             dice1.clear_pot();
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
 
 
@@ -84,7 +84,7 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
     /// Human move: sets the name sent to the opponent, forces a one-step entry from -1, broadcasts,
     /// animates, then updates positions, bonuses and score.
     /// </summary>
-    IEnumerator moveblue()         // coroutine of the moveblue fuction
+    IEnumerator movestep()         // coroutine of the movestep fuction
     {
         gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
         if (gameObject.name == "b1")
@@ -361,7 +361,7 @@ public class Blue_pot : parent_pot   // inherited clas from parent_pot class
         clear_steps();          // to clear the steps
     }
     /// <summary>
-    /// Bot move: same flow as moveblue but on the static pot, with the stored target per token kept
+    /// Bot move: same flow as movestep but on the static pot, with the stored target per token kept
     /// in t_pos_bot, and no network event is sent.
     /// </summary>
     IEnumerator movebot()

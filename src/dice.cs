@@ -121,7 +121,7 @@ public class dice : MonoBehaviour
             dice_Controll.home_check(dice_Activate.startnumber, player_status.position_of_sbot);
         }
 
-        bool int_check = true;
+        bool redraw = true;
         // The number is reset to 0 so that a value from pot_startH is the only thing that can skip
         // the random draw below.
         number = 0;
@@ -133,7 +133,7 @@ public class dice : MonoBehaviour
 
         // When the stronger bot is in the game, the loop keeps redrawing until the number is not
         // in dice_controll.not_number. In any other game it runs once.
-        while (int_check)
+        while (redraw)
         {
             // A preset 6 from pot_startH is kept and never redrawn.
             if (number != 6)
@@ -176,16 +176,16 @@ public class dice : MonoBehaviour
                 if (dice_controll.not_number[0] == number || dice_controll.not_number[1] == number ||
                     dice_controll.not_number[2] == number || dice_controll.not_number[3] == number)
                 {
-                    int_check = true;
+                    redraw = true;
                 }
                 else
                 {
-                    int_check = false;
+                    redraw = false;
                 }
             }
             else
             {
-                int_check = false;
+                redraw = false;
             }
         }
 

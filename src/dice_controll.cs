@@ -93,8 +93,7 @@ public class dice_controll : MonoBehaviour
         {
             if (own_path[i] == -1)
             {
-                int rand = Random.Range(1,11);
-                if (rand >=3)
+                if (Random.Range(1,11) >=3)
                 {
                     final_number = 0;
                     break;
@@ -284,17 +283,17 @@ public class dice_controll : MonoBehaviour
                     {
                         // The ring has 52 squares, 0 to 51. A negative difference wraps around:
                         // own 50 and opponent 3 give 3-50 = -47, then 51-47+1 = 5.
-                        int num = i - own_path[j];
-                        if (num < 0)
+                        int distance = i - own_path[j];
+                        if (distance < 0)
                         {
-                            num = 51 + num;
-                            num++;
+                            distance = 51 + distance;
+                            distance++;
                         }
                         // Zero is excluded, so a piece already sharing the square does not count.
                         // The first own piece in range wins.
-                        if (num > 0 && num <= 6)
+                        if (distance > 0 && distance <= 6)
                         {
-                            final_number = num;
+                            final_number = distance;
                             break;
                         }
 

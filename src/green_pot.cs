@@ -46,7 +46,7 @@ public class green_pot : parent_pot
         if (nmber_of_step > 0)
         {
             dice1.clear_pot();
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
     }
 
@@ -85,7 +85,7 @@ public class green_pot : parent_pot
     
     }
 
-    IEnumerator moveblue()
+    IEnumerator movestep()
     {
 
         transform.localScale = new Vector3(1f, 1f, 1f);

@@ -206,11 +206,11 @@ public class parent_pot : MonoBehaviour
     }
 
     /// <summary>
-    /// t is the landing square as a common_path index. iti is the moving colour: 1 red, 2 green, 3
+    /// t is the landing square as a common_path index. colour is the moving colour: 1 red, 2 green, 3
     /// yellow, 4 blue. Each case only checks the other three colours, so a piece never captures its
     /// own colour.
     /// </summary>
-    public void pot_bit(int t,int iti)
+    public void pot_bit(int t,int colour)
     {
         
         // Safe squares are 0, 8, 13, 21, 26, 34, 39 and 47, which include the four entry squares.
@@ -245,16 +245,16 @@ public class parent_pot : MonoBehaviour
                 break;
         }
 
-        int amu;
-        amu = same_Postition_Size.position_match(t);
-        Debug.Log(amu);
+        int pieces_on_square;
+        pieces_on_square = same_Postition_Size.position_match(t);
+        Debug.Log(pieces_on_square);
         // A capture happens only when position_match reports exactly one piece already on the
         // square, and the square is not safe. Two or more pieces on a square block the capture.
-        if (amu == 1)
+        if (pieces_on_square == 1)
         {
             if ((t >= 0 && t <= 51) && (t != 0 && t != 8 && t != 13 && t != 21 && t != 26 && t != 34 && t != 39 && t != 47))
             {
-                if (iti == 1)
+                if (colour == 1)
                 {
                     if (t == b1)
                     {
@@ -317,7 +317,7 @@ public class parent_pot : MonoBehaviour
                     }
                 }
 
-                if (iti == 2)
+                if (colour == 2)
                 {
                     if (t == b1)
                     {
@@ -380,7 +380,7 @@ public class parent_pot : MonoBehaviour
                     }
                 }
 
-                if (iti == 3)
+                if (colour == 3)
                 {
                     if (t == b1)
                     {
@@ -443,7 +443,7 @@ public class parent_pot : MonoBehaviour
                     }
                 }
 
-                if (iti == 4)
+                if (colour == 4)
                 {
                     if (t == r1)
                     {

@@ -185,8 +185,7 @@ public class pot_control : MonoBehaviour
                 {
                     // The integer Random.Range excludes the maximum, so indexes run 0 to
                     // pot_number-1.
-                    int rand = Random.Range(0, pot_number);
-                    pot_final = pot_list[rand];
+                    pot_final = pot_list[Random.Range(0, pot_number)];
                 }
 
             }
@@ -360,8 +359,7 @@ public class pot_control : MonoBehaviour
                     }
                     if (i == 7)
                     {
-                        int rand = Random.Range(0, pot_number);
-                        pot_final = pot_list[rand];
+                        pot_final = pot_list[Random.Range(0, pot_number)];
                     }
 
                 }
@@ -523,8 +521,7 @@ public class pot_control : MonoBehaviour
                     }
                     if (i == 7)
                     {
-                        int rand = Random.Range(0, pot_number);
-                        pot_final = pot_list[rand];
+                        pot_final = pot_list[Random.Range(0, pot_number)];
                     }
                 }
                 if (pot_final != "none")
@@ -686,8 +683,7 @@ public class pot_control : MonoBehaviour
                     }
                     if (i == 7)
                     {
-                        int rand = Random.Range(0, pot_number);
-                        pot_final = pot_list[rand];
+                        pot_final = pot_list[Random.Range(0, pot_number)];
                     }
 
                 }

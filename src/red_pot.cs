@@ -33,7 +33,7 @@ public class red_pot : parent_pot
         if (nmber_of_step > 0)
         {
             dice1.clear_pot();
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
     }
 
@@ -52,7 +52,7 @@ public class red_pot : parent_pot
         }
     }
 
-    private IEnumerator moveblue()
+    private IEnumerator movestep()
     {
         transform.localScale = new Vector3(1, 1, 1);
         if (gameObject.name == "r1")

@@ -234,95 +234,95 @@ public class same_postition_size : MonoBehaviour
 
     public int position_match(int a)
     {
-        int temp = 0;
+        int count = 0;
         // Fill order is fixed: green, blue, red, yellow, each 1 to 4. That order decides which
         // piece takes which slot in the spread layout, so the same group of pieces always lands in
         // the same spots. Reordering these checks swaps pieces between slots.
         if (parent_pot.g1 == a)
         {
-            pot[temp] = g1;
-            temp++;
+            pot[count] = g1;
+            count++;
         }
         if (parent_pot.g2 == a)
         {
-            pot[temp] = g2;
-            temp++;
+            pot[count] = g2;
+            count++;
         }
         if (parent_pot.g3 == a)
         {
-            pot[temp] = g3;
-            temp++;
+            pot[count] = g3;
+            count++;
         }
         if (parent_pot.g4 == a)
         {
-            pot[temp] = g4;
-            temp++;
+            pot[count] = g4;
+            count++;
         }
         if (parent_pot.b1 == a)
         {
-            pot[temp] = b1;
-            temp++;
+            pot[count] = b1;
+            count++;
         }
         if (parent_pot.b2 == a)
         {
-            pot[temp] = b2;
-            temp++;
+            pot[count] = b2;
+            count++;
         }
         if (parent_pot.b3 == a)
         {
-            pot[temp] = b3;
-            temp++;
+            pot[count] = b3;
+            count++;
         }
         if (parent_pot.b4 == a)
         {
-            pot[temp] = b4;
-            temp++;
+            pot[count] = b4;
+            count++;
         }
         if (parent_pot.r1 == a)
         {
-            pot[temp] = r1;
-            temp++;
+            pot[count] = r1;
+            count++;
         }
         if (parent_pot.r2 == a)
         {
-            pot[temp] = r2;
-            temp++;
+            pot[count] = r2;
+            count++;
         }
         if (parent_pot.r3 == a)
         {
-            pot[temp] = r3;
-            temp++;
+            pot[count] = r3;
+            count++;
         }
         if (parent_pot.r4 == a)
         {
-            pot[temp] = r4;
-            temp++;
+            pot[count] = r4;
+            count++;
         }
         if (parent_pot.y1 == a)
         {
-            pot[temp] = y1;
-            temp++;
+            pot[count] = y1;
+            count++;
         }
         if (parent_pot.y2 == a)
         {
-            pot[temp] = y2;
-            temp++;
+            pot[count] = y2;
+            count++;
         }
         if (parent_pot.y3 == a)
         {
-            pot[temp] = y3;
-            temp++;
+            pot[count] = y3;
+            count++;
         }
         if (parent_pot.y4 == a)
         {
-            pot[temp] = y4;
-            temp++;
+            pot[count] = y4;
+            count++;
         }
 
         // The count is the number of pieces on square a, and pot[0..count-1] hold them. Slots from
         // count onward keep pieces from an earlier call, so callers must read only the first count
         // entries. Zero means nothing is placed and the callers do nothing.
-        return temp;
+        return count;
     }
 
     /// <summary>
@@ -331,101 +331,101 @@ public class same_postition_size : MonoBehaviour
     /// </summary>
     public int own_position_match(int a, int b)
     {
-        int temp = 0;
+        int count = 0;
 
         if (b == 1)        // red
         {
             if (parent_pot.r1 == a)
             {
-                pot[temp] = r1;
-                temp++;
+                pot[count] = r1;
+                count++;
             }
             if (parent_pot.r2 == a)
             {
-                pot[temp] = r2;
-                temp++;
+                pot[count] = r2;
+                count++;
             }
             if (parent_pot.r3 == a)
             {
-                pot[temp] = r3;
-                temp++;
+                pot[count] = r3;
+                count++;
             }
             if (parent_pot.r4 == a)
             {
-                pot[temp] = r4;
-                temp++;
+                pot[count] = r4;
+                count++;
             }
         }
         if (b == 2)         // green
         {
             if (parent_pot.g1 == a)
             {
-                pot[temp] = g1;
-                temp++;
+                pot[count] = g1;
+                count++;
             }
             if (parent_pot.g2 == a)
             {
-                pot[temp] = g2;
-                temp++;
+                pot[count] = g2;
+                count++;
             }
             if (parent_pot.g3 == a)
             {
-                pot[temp] = g3;
-                temp++;
+                pot[count] = g3;
+                count++;
             }
             if (parent_pot.g4 == a)
             {
-                pot[temp] = g4;
-                temp++;
+                pot[count] = g4;
+                count++;
             }
         }
         if (b == 3)         // yellow
         {
             if (parent_pot.y1 == a)
             {
-                pot[temp] = y1;
-                temp++;
+                pot[count] = y1;
+                count++;
             }
             if (parent_pot.y2 == a)
             {
-                pot[temp] = y2;
-                temp++;
+                pot[count] = y2;
+                count++;
             }
             if (parent_pot.y3 == a)
             {
-                pot[temp] = y3;
-                temp++;
+                pot[count] = y3;
+                count++;
             }
             if (parent_pot.y4 == a)
             {
-                pot[temp] = y4;
-                temp++;
+                pot[count] = y4;
+                count++;
             }
         }
         if (b == 4)         // blue
         {
             if (parent_pot.b1 == a)
             {
-                pot[temp] = b1;
-                temp++;
+                pot[count] = b1;
+                count++;
             }
             if (parent_pot.b2 == a)
             {
-                pot[temp] = b2;
-                temp++;
+                pot[count] = b2;
+                count++;
             }
             if (parent_pot.b3 == a)
             {
-                pot[temp] = b3;
-                temp++;
+                pot[count] = b3;
+                count++;
             }
             if (parent_pot.b4 == a)
             {
-                pot[temp] = b4;
-                temp++;
+                pot[count] = b4;
+                count++;
             }
         }
-        return temp;
+        return count;
     }
 
     // path specific :  size mng: decrease size, position change spred out

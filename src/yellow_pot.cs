@@ -32,7 +32,7 @@ public class yellow_pot : parent_pot
         if (nmber_of_step > 0)
         {
             dice1.clear_pot();
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
     }
 
@@ -51,7 +51,7 @@ public class yellow_pot : parent_pot
         }
     }
 
-    private IEnumerator moveblue()
+    private IEnumerator movestep()
     {
         transform.localScale = new Vector3(1, 1, 1);
         if (gameObject.name == "y1")
