@@ -35,11 +35,11 @@ public class chat_n_brd : MonoBehaviour
     }
 
     /// <summary>
-    /// num must index the emoji array; the holder is shown and then hidden 2 seconds later.
+    /// emoji_index must index the emoji array; the holder is shown and then hidden 2 seconds later.
     /// </summary>
-    public void chatAnim(int num)
+    public void chatAnim(int emoji_index)
     {
-        chatAnimHolder.GetComponent<Image>().sprite = emoji[num];
+        chatAnimHolder.GetComponent<Image>().sprite = emoji[emoji_index];
         chatAnimHolder.SetActive(true);
         // A new emoji restarts the timer, so an earlier one cannot hide it early.
         if (anim_timer != null) StopCoroutine(anim_timer);

@@ -359,16 +359,16 @@ public class chat_p_brd : MonoBehaviour
     public void emoji_rcv(string msg11)
     {
         Sound.bpop_up();
-        int k = int.Parse(msg11);
-        if (k >0 && k <= 18)
+        int emoji_no = int.Parse(msg11);
+        if (emoji_no >0 && emoji_no <= 18)
         {
-            rcv_emoji_msg.GetComponent<Image>().sprite = emoji[k-1];
+            rcv_emoji_msg.GetComponent<Image>().sprite = emoji[emoji_no-1];
             if (msg_emoji_timer != null) StopCoroutine(msg_emoji_timer);
             msg_emoji_timer = StartCoroutine(show_msg_emoji());
         }
-        if (k > 18 && k <= 24)
+        if (emoji_no > 18 && emoji_no <= 24)
         {
-            rcv_emoji.GetComponent<Image>().sprite = emoji[k-1];
+            rcv_emoji.GetComponent<Image>().sprite = emoji[emoji_no-1];
             if (emoji_timer != null) StopCoroutine(emoji_timer);
             emoji_timer = StartCoroutine(show_emoji());
         }
@@ -391,9 +391,9 @@ public class chat_p_brd : MonoBehaviour
         yield return new WaitForSeconds(5);
         rcv_emoji.SetActive(false);
     }
-    public void chatAnim(int num)
+    public void chatAnim(int emoji_index)
     {
-        chatAnimHolder.GetComponent<Image>().sprite = emoji[num];
+        chatAnimHolder.GetComponent<Image>().sprite = emoji[emoji_index];
         chatAnimHolder.SetActive(true);
         if (anim_timer != null) StopCoroutine(anim_timer);
         anim_timer = StartCoroutine(wait());

@@ -89,7 +89,7 @@ public class game_play_mode : MonoBehaviour
         if (player_status.game_play_type == "pvt")
         {
 
-            byte data = 10;
+            byte evCode = 10;
 
 
 
@@ -106,7 +106,7 @@ public class game_play_mode : MonoBehaviour
 
             SendOptions sendOptions = new SendOptions { Reliability = true };
 
-            PhotonNetwork.RaiseEvent(data, objects, raiseEventOptions, sendOptions);
+            PhotonNetwork.RaiseEvent(evCode, objects, raiseEventOptions, sendOptions);
 
             StartCoroutine(wait());
         }
@@ -120,11 +120,11 @@ public class game_play_mode : MonoBehaviour
     IEnumerator chk2()
     {
         loading.SetActive(true);
-        int coi = tournament_details.score + parent_pot.score[player_status.position_of_player[1] - 1];
+        int f_score = tournament_details.score + parent_pot.score[player_status.position_of_player[1] - 1];
         WWWForm form = new WWWForm();
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.p_id);
-        form.AddField("score", coi);
+        form.AddField("score", f_score);
         form.AddField("match_no", tournament_details.match_no.ToString());
         form.AddField("L_score", parent_pot.score[player_status.position_of_player[1] - 1]);
         using UnityWebRequest www = UnityWebRequest.Post(url, form);

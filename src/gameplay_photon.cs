@@ -40,9 +40,7 @@ public class gameplay_photon : MonoBehaviourPunCallbacks
         if (eventCode == 9)
         {
             Debug.Log("9 code rcv");
-            object[] datas = (object[])photonEvent.CustomData;
-
-            pot_Control.pvt_move(datas[0].ToString());
+            pot_Control.pvt_move(((object[])photonEvent.CustomData)[0].ToString());
         }
         if (eventCode == 10)
         {
@@ -55,16 +53,12 @@ public class gameplay_photon : MonoBehaviourPunCallbacks
         if (eventCode == 15)
         {
             Debug.Log("10 code rcv");
-            object[] datas = (object[])photonEvent.CustomData;
-
-            chat_P_Brd.msg_rcv(datas[0].ToString());
+            chat_P_Brd.msg_rcv(((object[])photonEvent.CustomData)[0].ToString());
         }
         if (eventCode == 16)
         {
             Debug.Log("10 code rcv");
-            object[] datas = (object[])photonEvent.CustomData;
-
-            chat_P_Brd.emoji_rcv(datas[0].ToString());
+            chat_P_Brd.emoji_rcv(((object[])photonEvent.CustomData)[0].ToString());
         }
 
     }

@@ -21,12 +21,12 @@ public class min_time_loose_all : MonoBehaviour
         {
             // Reads the local time string written when focus was last lost, in the format
             // DateTime.ToString produced.
-            DateTime date1new = Convert.ToDateTime(PlayerPrefs.GetString("min_time"));
-            DateTime date2new = DateTime.Now;
-            int new_min1 = (int)(date2new - date1new).TotalSeconds;
+            DateTime old_date = Convert.ToDateTime(PlayerPrefs.GetString("min_time"));
+            DateTime new_date = DateTime.Now;
+            int away_seconds = (int)(new_date - old_date).TotalSeconds;
             // The comparison is in whole seconds. A 45 s absence gives 45 and ends the game; a 30
             // s absence is allowed.
-            if (new_min1 > 30)
+            if (away_seconds > 30)
             {
                 crossvv.SetActive(false);
                 game_over.SetActive(true);

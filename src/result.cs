@@ -15,8 +15,8 @@ public class result : MonoBehaviour
     int prize;
     int winx;
     string ret;
-    int i;
-    int temp;
+    int retry_request;
+    int winner_prize;
     int b_prize;
     int temp_pc;
     string btype;
@@ -24,7 +24,7 @@ public class result : MonoBehaviour
     public Text pop_text, name_s;
     void Start()
     {
-        i = 0;
+        retry_request = 0;
         temp_pc = 0;
         win_score.SetActive(false);
         winx = 0;
@@ -148,9 +148,9 @@ public class result : MonoBehaviour
             }
             if (player_status.game_play_type == "vsmp")
             {
-                temp = game_play_mode.total_coin * 9 / 10;
+                winner_prize = game_play_mode.total_coin * 9 / 10;
                 win_score.SetActive(true);
-                name_s.text = p1.text + " WIN " + temp + " COIN";
+                name_s.text = p1.text + " WIN " + winner_prize + " COIN";
                 StartCoroutine(uploading());
             }
 
@@ -188,15 +188,15 @@ public class result : MonoBehaviour
     {
         pop.SetActive(false);
         loading.SetActive(true);
-        if (i == 2)
+        if (retry_request == 2)
         {
             StartCoroutine(uploading());
         }
-        if (i == 1)
+        if (retry_request == 1)
         {
             Update_c();
         }
-        if (i == 3)
+        if (retry_request == 3)
         {
             StartCoroutine(chk2());
         }
@@ -231,7 +231,7 @@ public class result : MonoBehaviour
     }
     IEnumerator uploading()
     {
-        i = 0;
+        retry_request = 0;
         loading.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("player_1_id", player_data.player_id);
@@ -257,7 +257,7 @@ public class result : MonoBehaviour
             loading.SetActive(false);
             pop.SetActive(true);
             pop_text.text = "Check Your Internet Connection : Refresh";
-            i = 2;
+            retry_request = 2;
         }
         else
         {
@@ -268,7 +268,7 @@ public class result : MonoBehaviour
                 loading.SetActive(false);
                 pop.SetActive(true);
                 pop_text.text = "Refresh";
-                i = 2;
+                retry_request = 2;
             }
             else if (res_nick[1] == "1")
             {
@@ -279,15 +279,15 @@ public class result : MonoBehaviour
                 loading.SetActive(false);
                 pop.SetActive(true);
                 pop_text.text = "Refresh";
-                i = 2;
+                retry_request = 2;
             }
         }
 
     }
     IEnumerator update_coin()
     {
-        bool again = i == 1;   // a retry from the popup: the prize is credited already
-        i = 0;
+        bool again = retry_request == 1;   // a retry from the popup: the prize is credited already
+        retry_request = 0;
         if (!again) player_data.player_win_coin = player_data.player_win_coin + prize - free_chose_color.used_bonusCoin;
         if (!again)
         {
@@ -314,7 +314,7 @@ public class result : MonoBehaviour
             loading.SetActive(false);
             pop.SetActive(true);
             pop_text.text = "Check Your Internet Connection";
-            i = 1;
+            retry_request = 1;
         }
         else
         {
@@ -325,7 +325,7 @@ public class result : MonoBehaviour
                 loading.SetActive(false);
                 pop.SetActive(true);
                 pop_text.text = "Failed: Try again ";
-                i = 1;
+                retry_request = 1;
             }
             else if (res_nick.Length > 1 && res_nick[1] == "1")
             {
@@ -337,14 +337,14 @@ public class result : MonoBehaviour
                 loading.SetActive(false);
                 pop.SetActive(true);
                 pop_text.text = "Failed: Try again ";
-                i = 1;
+                retry_request = 1;
             }
         }
 
     }
     IEnumerator chk2()
     {
-        i = 0;
+        retry_request = 0;
         loading.SetActive(true);
         int f_score = tournament_details.score + parent_pot.pb;
         WWWForm form = new WWWForm();
@@ -360,7 +360,7 @@ public class result : MonoBehaviour
             loading.SetActive(false);
             pop.SetActive(true);
             pop_text.text = "Check Your Internet Connection";
-            i = 3;
+            retry_request = 3;
         }
         else
         {
@@ -372,7 +372,7 @@ public class result : MonoBehaviour
                 loading.SetActive(false);
                 pop.SetActive(true);
                 pop_text.text = "Failed Try Again ";
-                i = 3;
+                retry_request = 3;
             }
             else
             {
