@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class back_exit : MonoBehaviour
 {
-    int num;
+    int escape_presses;
     public GameObject exit;
     // Start is called before the first frame update
     void Start()
@@ -15,8 +15,8 @@ public class back_exit : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            num = num + 1;
-            if (num == 2)
+            escape_presses = escape_presses + 1;
+            if (escape_presses == 2)
             {
                 exit.SetActive(true);
             }
@@ -31,6 +31,6 @@ public class back_exit : MonoBehaviour
     public void no()
     {
         exit.SetActive(false);
-        num = 0;
+        escape_presses = 0;
     }
 }

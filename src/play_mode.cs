@@ -167,10 +167,9 @@ public class play_mode : MonoBehaviour
         using UnityWebRequest myHttpWebRequest = UnityWebRequest.Get("http://www.microsoft.com");
         yield return myHttpWebRequest.Send();
 
-        string stringDate = myHttpWebRequest.GetResponseHeader("date");
         // Convert.ToDateTime throws on a missing or unparsable header, which stops the coroutine
         // before free_match_avl is set.
-        date = Convert.ToDateTime(stringDate);
+        date = Convert.ToDateTime(myHttpWebRequest.GetResponseHeader("date"));
 
         //free match case open
         int loday = PlayerPrefs.GetInt("day", date.Day);

@@ -12,10 +12,10 @@ public class prize_script : MonoBehaviour
     {
         // The three coin prefs must hold integer text; a missing or non-numeric value makes
         // int.Parse throw before the labels are set.
-        int a = int.Parse(PlayerPrefs.GetString("player_special_coin")) + int.Parse(PlayerPrefs.GetString("player_win_coin"));
-        int b = int.Parse(PlayerPrefs.GetString("player_bonus_coin"));
-        coin.text = a.ToString();
-        bonus_coin.text = b.ToString();
+        int total_coin = int.Parse(PlayerPrefs.GetString("player_special_coin")) + int.Parse(PlayerPrefs.GetString("player_win_coin"));
+        int bonus = int.Parse(PlayerPrefs.GetString("player_bonus_coin"));
+        coin.text = total_coin.ToString();
+        bonus_coin.text = bonus.ToString();
         name_p.text = PlayerPrefs.GetString("player_name");
         // Leaves the Photon session once the results are shown.
         PhotonNetwork.Disconnect();
