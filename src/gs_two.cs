@@ -77,26 +77,26 @@ public class gs_two : MonoBehaviour
 
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300f);
 
-                        GameObject mButtonObject21 = Instantiate(prefabButton);
-                        mButtonObject21.transform.SetParent(mRect, true);
-                        mButtonObject21.transform.localScale = new Vector3(1, 1, 1);
+                        GameObject btnObj = Instantiate(prefabButton);
+                        btnObj.transform.SetParent(mRect, true);
+                        btnObj.transform.localScale = new Vector3(1, 1, 1);
                         string[] data1 = ret_array[j].Split('|');
-                        GameObject mButtonObjectTe = mButtonObject21.transform.GetChild(2).gameObject; 
-                        GameObject mButtonObjectTe1 = mButtonObject21.transform.GetChild(0).gameObject;
+                        GameObject namecol = btnObj.transform.GetChild(2).gameObject; 
+                        GameObject valuecol = btnObj.transform.GetChild(0).gameObject;
 
-                        GameObject WL_0 = mButtonObject21.transform.GetChild(1).gameObject;
+                        GameObject resultcol = btnObj.transform.GetChild(1).gameObject;
 
-                        mButtonObjectTe.GetComponent<Text>().text = data1[1];
-                        mButtonObjectTe1.GetComponent<Text>().text = data1[2];
+                        namecol.GetComponent<Text>().text = data1[1];
+                        valuecol.GetComponent<Text>().text = data1[2];
 
                         if ( data1[0]  == "0")
                         {
-                            WL_0.GetComponent<Text>().text = "Loose";
+                            resultcol.GetComponent<Text>().text = "Loose";
                         }
 
                         if (data1[0] == "1")
                         {
-                            WL_0.GetComponent<Text>().text = "Win";
+                            resultcol.GetComponent<Text>().text = "Win";
                         }
                     }
                     
@@ -106,21 +106,21 @@ public class gs_two : MonoBehaviour
                 if (ret_array.Length >= 2)
                 {
                     string[] data1 = ret_array[1].Split('|');
-                    GameObject mButtonObjectTe = prefabButton.transform.GetChild(2).gameObject;
-                    GameObject mButtonObjectTe1 = prefabButton.transform.GetChild(0).gameObject;
-                    GameObject WL_0 = prefabButton.transform.GetChild(1).gameObject;
+                    GameObject namecol = prefabButton.transform.GetChild(2).gameObject;
+                    GameObject valuecol = prefabButton.transform.GetChild(0).gameObject;
+                    GameObject resultcol = prefabButton.transform.GetChild(1).gameObject;
 
-                    mButtonObjectTe.GetComponent<Text>().text = data1[1];
-                    mButtonObjectTe1.GetComponent<Text>().text = data1[2];
+                    namecol.GetComponent<Text>().text = data1[1];
+                    valuecol.GetComponent<Text>().text = data1[2];
 
                     if (data1[0] == "0")
                     {
-                        WL_0.GetComponent<Text>().text = "Loose";
+                        resultcol.GetComponent<Text>().text = "Loose";
                     }
 
                     if (data1[0] == "1")
                     {
-                        WL_0.GetComponent<Text>().text = "Win";
+                        resultcol.GetComponent<Text>().text = "Win";
                     }
                 }
                 
